@@ -56,7 +56,7 @@ public class GameInfoMgr : XcSingleton<GameInfoMgr>
         Dictionary<string, object> temp_dic = new Dictionary<string, object>();
         for (int i = 0; i < m_infoList.Count; i++)
         {
-            temp_dic.Add(m_infoList[i].getName, gameData.GetData());
+            temp_dic.Add(m_infoList[i].getName, m_infoList[i].GetData());
         }
         return MiniJSON.Json.Serialize(temp_dic);
     }

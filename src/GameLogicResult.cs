@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameDefine;
 
 /// <summary>
 /// Result state: a failed run shows the time-over screen at once; the result dialog follows after a

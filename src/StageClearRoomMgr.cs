@@ -145,7 +145,7 @@ public class StageClearRoomMgr : MonoSingletonBase<StageClearRoomMgr>
             {
                 // The stage number is the table offset plus stageIdx - 1, which matches the slot
                 // of the current stage.
-                UIStageRoomDlg.Instance.OnClick_Start(MapTable.start_index_stage_clear + (int)XcSingleton<GameInfoMgr>.Instance.gameData.getStageIdx - 1);
+                UIStageRoomDlg.instance.OnClick_Start(MapTable.start_index_stage_clear + (int)XcSingleton<GameInfoMgr>.Instance.gameData.getStageIdx - 1);
             }
             else
             {

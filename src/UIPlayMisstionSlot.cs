@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ES2Internal;
 
 public class UIPlayMisstionSlot : MonoBehaviour {
     /// <summary>

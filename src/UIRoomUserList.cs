@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Keeper;
 
 public class UIRoomUserList : UIList
 {

@@ -1,0 +1,9 @@
+/// <summary>
+/// A row of the master tool's bug list.
+/// </summary>
+public class UIBugSlot : UIListItem
+{
+    public void Open(BugData _data)
+    {
+    }
+}

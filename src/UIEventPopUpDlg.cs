@@ -1,0 +1,6 @@
+public class UIEventPopUpDlg : UIBaseDlg
+{
+    public void OnClick_Close()
+    {
+    }
+}

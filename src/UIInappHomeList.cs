@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIInappHomeList : MonoBehaviour
+{
+    public void ResetData()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class UIMisstionDlg : UIBaseDlg
+{
+    public void OnClick_Close()
+    {
+    }
+}

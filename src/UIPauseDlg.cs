@@ -1,0 +1,6 @@
+public class UIPauseDlg : UIBaseDlg
+{
+    public void OnClick_Close()
+    {
+    }
+}

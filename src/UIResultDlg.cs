@@ -1,0 +1,6 @@
+public class UIResultDlg : UIBaseDlg
+{
+    public void OnClick_menu()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIRoomShopList : MonoBehaviour
+{
+    public void ResetData()
+    {
+    }
+}

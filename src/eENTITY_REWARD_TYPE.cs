@@ -1,0 +1,5 @@
+public enum eENTITY_REWARD_TYPE
+{
+    gold,
+    seed,
+}

@@ -1,0 +1,6 @@
+public enum eGAME_LOGIC
+{
+    wave,
+    result,
+    evnet_change,
+}

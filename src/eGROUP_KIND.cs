@@ -1,0 +1,5 @@
+public enum eGROUP_KIND
+{
+    normal,
+    event_stage,
+}

@@ -1,0 +1,5 @@
+public enum eINPUT_ACTION
+{
+    NONE,
+    TOUCH,
+}

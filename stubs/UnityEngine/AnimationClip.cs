@@ -1,0 +1,8 @@
+// Engine stand-in: Unity's AnimationClip (blank, zero length).
+namespace UnityEngine
+{
+    public class AnimationClip : Object
+    {
+        public float length { get { return 0f; } }
+    }
+}

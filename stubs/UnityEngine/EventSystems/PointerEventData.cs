@@ -1,0 +1,11 @@
+// Engine stand-in: Unity's PointerEventData.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+        public PointerEventData(EventSystem eventSystem) { }
+
+        public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+// Engine stand-in: Unity's UnityAction delegates.
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+}

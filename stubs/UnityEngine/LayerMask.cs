@@ -1,0 +1,24 @@
+// Engine stand-in: Unity's LayerMask (the built-in layers only).
+namespace UnityEngine
+{
+    public struct LayerMask
+    {
+        public int value;
+
+        public static implicit operator int(LayerMask mask) { return mask.value; }
+        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+
+        public static int NameToLayer(string layerName)
+        {
+            switch (layerName)
+            {
+                case "Default": return 0;
+                case "TransparentFX": return 1;
+                case "Ignore Raycast": return 2;
+                case "Water": return 4;
+                case "UI": return 5;
+                default: return -1;
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Engine stand-in: Unity's MeshRenderer.
+namespace UnityEngine
+{
+    public class MeshRenderer : Renderer
+    {
+    }
+}

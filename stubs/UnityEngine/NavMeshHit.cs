@@ -1,0 +1,9 @@
+// Engine stand-in: Unity's NavMeshHit.
+namespace UnityEngine
+{
+    public struct NavMeshHit
+    {
+        public Vector3 position;
+        public bool hit;
+    }
+}

@@ -1,0 +1,7 @@
+// Engine stand-in: Unity's SkinnedMeshRenderer.
+namespace UnityEngine
+{
+    public class SkinnedMeshRenderer : Renderer
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Engine stand-in: Unity's Texture.
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+    }
+}

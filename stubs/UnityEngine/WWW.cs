@@ -1,0 +1,75 @@
+// Engine stand-in: Unity's WWW: a real HTTP request, started at once and answered in the background
+// (no post data: GET; else POST with the given headers).
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : IDisposable
+    {
+        static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        static int s_pending;
+
+        volatile bool m_done;
+        string m_text = "";
+        string m_error;
+        byte[] m_bytes = new byte[0];
+
+        public WWW(string url) : this(url, (byte[])null, null) { }
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        {
+            this.url = url;
+            HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+            if (postData != null)
+                request.Content = new ByteArrayContent(postData);
+            if (headers != null)
+                foreach (KeyValuePair<string, string> h in headers)
+                {
+                    if (request.Content != null && h.Key.StartsWith("Content-", StringComparison.OrdinalIgnoreCase))
+                        request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                    else
+                        request.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                }
+            Interlocked.Increment(ref s_pending);
+            Task.Run(() => Send(request));
+        }
+
+        async Task Send(HttpRequestMessage request)
+        {
+            try
+            {
+                using (HttpResponseMessage response = await s_client.SendAsync(request))
+                {
+                    m_bytes = await response.Content.ReadAsByteArrayAsync();
+                    m_text = Encoding.UTF8.GetString(m_bytes);
+                    if (!response.IsSuccessStatusCode)
+                        m_error = (int)response.StatusCode + " " + response.ReasonPhrase;
+                }
+            }
+            catch (Exception e)
+            {
+                m_error = e.Message;
+            }
+            m_done = true;
+            Interlocked.Decrement(ref s_pending);
+        }
+
+        // Requests not answered yet (Host.Wait waits for them).
+        internal static int pendingCount { get { return Volatile.Read(ref s_pending); } }
+
+        public string url { get; private set; }
+        public bool isDone { get { return m_done; } }
+        public string text { get { return m_done ? m_text : ""; } }
+        public byte[] bytes { get { return m_done ? m_bytes : new byte[0]; } }
+        public string error { get { return m_done ? m_error : null; } }
+
+        public void Dispose() { }
+    }
+}
