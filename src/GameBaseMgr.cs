@@ -56,7 +56,7 @@ public class GameBaseMgr : MonoBehaviour
 
 	public static RewardRecordData GetRewardRecordData( int _star, eMAP_KIND _kind, int _typeIndex )
 	{
-		return null;
+		return XcSingleton<TableMgr>.Instance.rewardTable.GetRecord( _star, _kind, _typeIndex );
 	}
 
 	/// <summary>

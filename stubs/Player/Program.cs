@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// <summary>
 /// `Player SCENE` loads the scene, then reads one command a line (EOF = quit):
 /// click PATH | toggle PATH on|off | type PATH TEXT | key NAME | tap PATH | drag X1 Y1 X2 Y2 |
-/// wait SECONDS | show | scene | quit. The game's log is printed as it goes.
+/// wait SECONDS | show | scene | quit. The game's log is printed as it goes; Application.Quit ends it.
 /// </summary>
 public static class Program
 {
@@ -18,6 +18,8 @@ public static class Program
 	public static int Main(string[] _args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
+		// The game's scripts: loaded so that the scene loader finds their component types.
+		System.Reflection.Assembly.Load("Game");
 		Host.LoadScene(_args.Length > 0 ? _args[0] : "intro");
 		RunFrames(FRAMES_AFTER_COMMAND);
 
@@ -34,6 +36,9 @@ public static class Program
 
 			Run(line);
 			RunFrames(FRAMES_AFTER_COMMAND);
+			// Application.Quit ends the game.
+			if (Host.quitRequested)
+				break;
 		}
 		return 0;
 	}
@@ -53,7 +58,7 @@ public static class Program
 			{
 			case "click": Click(words[1]); break;
 			case "toggle": SetToggle(words[1], words[2] == "on"); break;
-			case "type": TypeText(words[1], _line.Substring(_line.IndexOf(words[1]) + words[1].Length).Trim()); break;
+			case "type": TypeText(words[1], _line.Substring(_line.IndexOf(' ')).TrimStart().Substring(words[1].Length).Trim()); break;
 			case "key": Input.PressKey(Enum.Parse<KeyCode>(words[1], true)); break;
 			case "tap": Tap(words[1]); break;
 			case "drag": Drag(Number(words[1]), Number(words[2]), Number(words[3]), Number(words[4])); break;
@@ -66,6 +71,21 @@ public static class Program
 		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
 		{
 			Console.WriteLine("bad command: " + _line);
+		}
+	}
+
+	/// <summary>
+	/// Runs the scripts' listeners; an exception is logged as the engine does, and play goes on.
+	/// </summary>
+	static void Script(Action _call)
+	{
+		try
+		{
+			_call();
+		}
+		catch (Exception e)
+		{
+			Debug.LogException(e);
 		}
 	}
 
@@ -111,21 +131,21 @@ public static class Program
 			Console.WriteLine("disabled: " + _path);
 			return;
 		}
-		button.onClick.Invoke();
+		Script(button.onClick.Invoke);
 	}
 
 	static void SetToggle(string _path, bool _isOn)
 	{
 		Toggle toggle = FindPart<Toggle>(_path);
 		if (null != toggle && toggle.interactable)
-			toggle.isOn = _isOn;
+			Script(() => toggle.isOn = _isOn);
 	}
 
 	static void TypeText(string _path, string _text)
 	{
 		InputField field = FindPart<InputField>(_path);
 		if (null != field && field.interactable)
-			field.text = _text;
+			Script(() => { field.text = _text; field.onEndEdit.Invoke(_text); });
 	}
 
 	/// <summary>

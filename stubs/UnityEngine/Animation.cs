@@ -1,10 +1,9 @@
 // Engine stand-in: Unity's Animation. Every clip is blank and of zero length: a play ends at once.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
         [SerializeField] string[] clips;     // clip names, as the text form gives them
         [SerializeField] AnimationClip m_clip;
@@ -47,14 +46,6 @@ namespace UnityEngine
                 }
                 return state;
             }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            if (clips != null)
-                foreach (string c in clips)
-                    GetClip(c);
-            return m_states == null ? new List<AnimationState>().GetEnumerator() : new List<AnimationState>(m_states.Values).GetEnumerator();
         }
     }
 }

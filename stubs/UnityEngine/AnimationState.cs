@@ -5,8 +5,5 @@ namespace UnityEngine
     {
         public string name { get; internal set; }
         public AnimationClip clip { get; internal set; }
-        public float time { get; set; }
-        public float speed { get; set; } = 1f;
-        public float length { get { return 0f; } }
     }
 }

@@ -7,9 +7,7 @@ namespace UnityEngine
 
         [field: SerializeField] public AudioClip clip { get; set; }
         [field: SerializeField] public float volume { get; set; } = 1f;
-        [field: SerializeField] public float pitch { get; set; } = 1f;
         [field: SerializeField] public bool loop { get; set; }
-        [field: SerializeField] public bool mute { get; set; }
         [field: SerializeField] public float spatialBlend { get; set; }
 
         public bool isPlaying { get { return m_playFrame == Time.frameCount; } }

@@ -6,8 +6,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         [field: SerializeField] public float fieldOfView { get; set; } = 60f;
-        [field: SerializeField] public float nearClipPlane { get; set; } = 0.3f;
-        [field: SerializeField] public float farClipPlane { get; set; } = 1000f;
 
         // The first enabled camera of an active object.
         public static Camera main

@@ -229,9 +229,7 @@ namespace UnityEngine
                 c.gameObject.m_components.Remove(c);
             }
             else if (!(obj is Component))
-            {
-                obj.m_destroyed = true;
-            }
+                obj.m_destroyed = true;   // an asset: a texture, a material...
         }
 
         static void DestroyTree(GameObject go)

@@ -34,6 +34,5 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_down && !s_wasDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !s_down && s_wasDown; }
         public static bool GetKeyDown(KeyCode key) { return s_keysDown.Contains(key); }
-        public static bool GetKey(KeyCode key) { return s_keysDown.Contains(key); }
     }
 }

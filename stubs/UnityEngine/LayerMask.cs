@@ -13,9 +13,6 @@ namespace UnityEngine
             switch (layerName)
             {
                 case "Default": return 0;
-                case "TransparentFX": return 1;
-                case "Ignore Raycast": return 2;
-                case "Water": return 4;
                 case "UI": return 5;
                 default: return -1;
             }

@@ -28,7 +28,5 @@ namespace UnityEngine
         }
 
         public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -35,23 +35,8 @@ namespace UnityEngine
                 go.transform.root.gameObject.m_dontDestroy = true;
         }
 
-        public static Object Instantiate(Object original) { return ObjectCloner.Clone(original, null, true); }
-        public static Object Instantiate(Object original, Transform parent) { return ObjectCloner.Clone(original, parent, false); }
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
-        {
-            return ObjectCloner.Clone(original, parent, worldPositionStays);
-        }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object o = ObjectCloner.Clone(original, null, true);
-            Transform t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return o;
-        }
+        public static Object Instantiate(Object original) { return ObjectCloner.Clone(original, null); }
+        public static Object Instantiate(Object original, Transform parent) { return ObjectCloner.Clone(original, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {

@@ -11,7 +11,8 @@ namespace UnityEngine
 {
     internal static class ObjectCloner
     {
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        // The copy keeps its local place under `parent`, or the original's world place as a root.
+        internal static Object Clone(Object original, Transform parent)
         {
             if (original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -33,14 +34,7 @@ namespace UnityEngine
                 copy.name = source.name + "(Clone)";
                 Transform t = copy.transform;
                 if (parent != null)
-                {
                     t.SetParent(parent, false);
-                    if (worldPositionStays)
-                    {
-                        t.position = source.transform.position;
-                        t.rotation = source.transform.rotation;
-                    }
-                }
                 else
                 {
                     t.m_localPosition = source.transform.position;

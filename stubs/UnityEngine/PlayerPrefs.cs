@@ -1,10 +1,10 @@
 // Engine stand-in: Unity's PlayerPrefs, kept in <GAME_PREFS_DIR>/prefs.txt (default
-// <LocalApplicationData>/game-prefs); written through on every change.
+// <LocalApplicationData>/game-prefs) as JSON: key -> [type, value]; written through on every change.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -32,18 +32,15 @@ namespace UnityEngine
             string file = Path.Combine(dir, "prefs.txt");
             if (!File.Exists(file))
                 return s_values;
-            foreach (string line in File.ReadAllLines(file, Encoding.UTF8))
+            foreach (KeyValuePair<string, string[]> kv in JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(file)))
             {
-                string[] p = line.Split('\t');
-                if (p.Length != 3)
-                    continue;
-                string key = Unescape(p[1]), v = Unescape(p[2]);
-                if (p[0] == "i")
-                    s_values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-                else if (p[0] == "f")
-                    s_values[key] = float.Parse(v, CultureInfo.InvariantCulture);
+                string v = kv.Value[1];
+                if (kv.Value[0] == "int")
+                    s_values[kv.Key] = int.Parse(v, CultureInfo.InvariantCulture);
+                else if (kv.Value[0] == "float")
+                    s_values[kv.Key] = float.Parse(v, CultureInfo.InvariantCulture);
                 else
-                    s_values[key] = v;
+                    s_values[kv.Key] = v;
             }
             return s_values;
         }
@@ -51,33 +48,14 @@ namespace UnityEngine
         public static void Save()
         {
             Values();
-            Directory.CreateDirectory(s_dir);
-            StringBuilder sb = new StringBuilder();
+            Dictionary<string, string[]> data = new Dictionary<string, string[]>();
             foreach (KeyValuePair<string, object> kv in s_values)
             {
-                string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-                string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
-                sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
+                string type = kv.Value is int ? "int" : kv.Value is float ? "float" : "string";
+                data[kv.Key] = new[] { type, Convert.ToString(kv.Value, CultureInfo.InvariantCulture) };
             }
-            File.WriteAllText(Path.Combine(s_dir, "prefs.txt"), sb.ToString(), new UTF8Encoding(false));
-        }
-
-        static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
-
-        static string Unescape(string s)
-        {
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < s.Length; i++)
-            {
-                if (s[i] == '\\' && i + 1 < s.Length)
-                {
-                    char c = s[++i];
-                    sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
-                }
-                else
-                    sb.Append(s[i]);
-            }
-            return sb.ToString();
+            Directory.CreateDirectory(s_dir);
+            File.WriteAllText(Path.Combine(s_dir, "prefs.txt"), JsonSerializer.Serialize(data));
         }
 
         static void Set(string key, object value)

@@ -16,6 +16,5 @@ namespace UnityEngine
 
         public string text { get { return m_text; } }
         public byte[] bytes { get { return m_bytes; } }
-        public override string ToString() { return m_text; }
     }
 }

@@ -12,8 +12,7 @@ namespace UnityEngine
 {
     internal static class TextFormLoader
     {
-        static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
-        static bool s_assembliesLoaded;
+        static Dictionary<string, Type> s_types;
 
         // One file being read: its objects in file order, its roots, where we are for messages.
         class FileState
@@ -47,14 +46,8 @@ namespace UnityEngine
         {
             List<GameObject> roots;
             Engine.s_suspend++;
-            try
-            {
-                roots = Load(file);
-            }
-            finally
-            {
-                Engine.s_suspend--;
-            }
+            try { roots = Load(file); }
+            finally { Engine.s_suspend--; }
             foreach (GameObject root in roots)
                 Engine.Refresh(root);
         }
@@ -74,18 +67,13 @@ namespace UnityEngine
                 if (body.Length == 0 || body[0] == '#')
                     continue;
                 int level = (text.Length - body.Length) / 2;
-                List<string> tokens = Tokenize(body);
+                List<string> tokens = Split(body, ' ');
                 if (body[0] == '+')
                 {
-                    if (level < 1 || level > stack.Count)
-                    {
-                        Error(st, "component without an object: " + body);
-                        continue;
-                    }
                     Type type = FindType(tokens[0].Substring(1));
-                    if (type == null)
+                    if (level < 1 || level > stack.Count || type == null)
                     {
-                        Error(st, "unknown component type " + tokens[0].Substring(1));
+                        Error(st, type == null ? "unknown component type " + tokens[0] : "component without an object: " + body);
                         continue;
                     }
                     Component c = stack[level - 1].AddComponent(type);
@@ -120,7 +108,8 @@ namespace UnityEngine
             foreach (object[] v in values)
             {
                 st.line = (int)v[3];
-                SetMember(st, (Component)v[0], (string)v[1], (string)v[2]);
+                try { SetMember(st, (Component)v[0], (string)v[1], (string)v[2]); }
+                catch (Exception e) { Error(st, "cannot set " + v[1] + ": " + (e.InnerException ?? e).Message); }
             }
             foreach (Component c in components)
                 AutoFill(st, c);
@@ -150,102 +139,99 @@ namespace UnityEngine
             }
         }
 
-        // Splits at spaces outside quotes, parentheses and brackets.
-        static List<string> Tokenize(string s)
+        // Splits at `sep` outside quotes, parentheses and brackets; empty parts are dropped.
+        static List<string> Split(string s, char sep)
         {
-            List<string> tokens = new List<string>();
-            StringBuilder cur = new StringBuilder();
-            int depth = 0;
+            List<string> parts = new List<string>();
+            int depth = 0, start = 0;
             bool quoted = false;
-            for (int i = 0; i < s.Length; i++)
+            for (int i = 0; i <= s.Length; i++)
             {
-                char c = s[i];
-                if (quoted && c == '\\' && i + 1 < s.Length)
-                {
-                    cur.Append(c).Append(s[++i]);
-                    continue;
-                }
-                if (c == '"')
+                char c = i < s.Length ? s[i] : sep;
+                if (quoted && c == '\\')
+                    i++;
+                else if (c == '"')
                     quoted = !quoted;
                 else if (!quoted && (c == '(' || c == '['))
                     depth++;
                 else if (!quoted && (c == ')' || c == ']'))
                     depth--;
-                else if (!quoted && depth == 0 && c == ' ')
+                else if (!quoted && depth == 0 && c == sep)
                 {
-                    if (cur.Length > 0)
-                        tokens.Add(cur.ToString());
-                    cur.Clear();
-                    continue;
-                }
-                cur.Append(c);
-            }
-            if (cur.Length > 0)
-                tokens.Add(cur.ToString());
-            return tokens;
-        }
-
-        // Splits the inside of (...) or [...] at top-level commas.
-        static List<string> SplitList(string s)
-        {
-            List<string> items = new List<string>();
-            s = s.Substring(1, s.Length - 2);
-            int depth = 0, start = 0;
-            bool quoted = false;
-            for (int i = 0; i <= s.Length; i++)
-            {
-                char c = i < s.Length ? s[i] : ',';
-                if (quoted && c == '\\') { i++; continue; }
-                if (c == '"') quoted = !quoted;
-                else if (!quoted && (c == '(' || c == '[')) depth++;
-                else if (!quoted && (c == ')' || c == ']')) depth--;
-                else if (!quoted && depth == 0 && c == ',')
-                {
-                    string item = s.Substring(start, i - start).Trim();
-                    if (item.Length > 0 || i < s.Length)
-                        items.Add(item);
+                    string part = s.Substring(start, i - start).Trim();
+                    if (part.Length > 0)
+                        parts.Add(part);
                     start = i + 1;
                 }
             }
-            return items;
+            return parts;
         }
 
+        // The items of "(...)" or "[...]".
+        static List<string> SplitList(string s) { return Split(s.Substring(1, s.Length - 2), ','); }
+
+        static IList MakeList(Type type, Type elem, List<object> items)
+        {
+            IList list = type.IsArray ? Array.CreateInstance(elem, items.Count) : (IList)Activator.CreateInstance(type);
+            for (int i = 0; i < items.Count; i++)
+            {
+                if (type.IsArray)
+                    list[i] = items[i];
+                else
+                    list.Add(items[i]);
+            }
+            return list;
+        }
+
+        // Component types by full and simple name (the full name wins), from every assembly the program uses.
         static Type FindType(string name)
         {
+            if (s_types == null)
+            {
+                s_types = new Dictionary<string, Type>();
+                foreach (Assembly a in ProgramAssemblies())
+                {
+                    Type[] types;
+                    try { types = a.GetTypes(); }
+                    catch (ReflectionTypeLoadException e) { types = e.Types; }
+                    foreach (Type t in types)
+                        if (t != null && !t.IsAbstract && typeof(Component).IsAssignableFrom(t))
+                        {
+                            s_types[t.FullName] = t;
+                            if (!s_types.ContainsKey(t.Name))
+                                s_types[t.Name] = t;
+                        }
+                }
+            }
             Type found;
-            if (s_types.TryGetValue(name, out found))
-                return found;
-            if (!s_assembliesLoaded)
-            {
-                LoadReferencedAssemblies();
-                s_assembliesLoaded = true;
-            }
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type[] types;
-                try { types = a.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types; }
-                foreach (Type t in types)
-                    if (t != null && typeof(Component).IsAssignableFrom(t) && (t.FullName == name || (t.Name == name && found == null)))
-                        found = t;
-            }
-            s_types[name] = found;
-            return found;
+            return s_types.TryGetValue(name, out found) ? found : null;
         }
 
-        // Game scripts may live in assemblies nothing has touched yet: load what the program references.
-        static void LoadReferencedAssemblies()
+        static bool IsFramework(string name)
         {
+            return name.StartsWith("System") || name.StartsWith("Microsoft") || name == "netstandard" || name == "mscorlib";
+        }
+
+        // The loaded assemblies and those they reference (game scripts may not be loaded yet), without the framework.
+        static List<Assembly> ProgramAssemblies()
+        {
+            List<Assembly> found = new List<Assembly>();
             HashSet<string> seen = new HashSet<string>();
             Queue<Assembly> queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
             while (queue.Count > 0)
-                foreach (AssemblyName an in queue.Dequeue().GetReferencedAssemblies())
-                {
-                    if (an.Name.StartsWith("System") || an.Name.StartsWith("Microsoft") || an.Name == "netstandard" || an.Name == "mscorlib" || !seen.Add(an.Name))
-                        continue;
-                    try { queue.Enqueue(Assembly.Load(an)); }
-                    catch (Exception) { }
-                }
+            {
+                Assembly a = queue.Dequeue();
+                if (IsFramework(a.GetName().Name) || !seen.Add(a.GetName().Name))
+                    continue;
+                found.Add(a);
+                foreach (AssemblyName an in a.GetReferencedAssemblies())
+                    if (!IsFramework(an.Name) && !seen.Contains(an.Name))
+                    {
+                        try { queue.Enqueue(Assembly.Load(an)); }
+                        catch (Exception) { }
+                    }
+            }
+            return found;
         }
 
         static void SetMember(FileState st, Component c, string name, string raw)
@@ -289,17 +275,10 @@ namespace UnityEngine
             Type elem = ElementType(type);
             if (elem != null && raw.StartsWith("["))
             {
-                List<string> items = SplitList(raw);
-                IList list = type.IsArray ? (IList)Array.CreateInstance(elem, items.Count) : (IList)Activator.CreateInstance(type);
-                for (int i = 0; i < items.Count; i++)
-                {
-                    object v = Convert(st, items[i], elem);
-                    if (type.IsArray)
-                        list[i] = v;
-                    else
-                        list.Add(v);
-                }
-                return list;
+                List<object> items = new List<object>();
+                foreach (string item in SplitList(raw))
+                    items.Add(Convert(st, item, elem));
+                return MakeList(type, elem, items);
             }
             if (raw.StartsWith("@"))
                 return AsReference(Resolve(st, raw.Substring(1)), type, st, raw);
@@ -435,17 +414,8 @@ namespace UnityEngine
                         break;
                     found.Add(target == typeof(GameObject) ? go : (object)go.GetComponent(target));
                 }
-                if (found.Count == 0)
-                    continue;
-                IList list = f.FieldType.IsArray ? (IList)Array.CreateInstance(elem, found.Count) : (IList)Activator.CreateInstance(f.FieldType);
-                for (int i = 0; i < found.Count; i++)
-                {
-                    if (f.FieldType.IsArray)
-                        list[i] = found[i];
-                    else
-                        list.Add(found[i]);
-                }
-                f.SetValue(c, list);
+                if (found.Count > 0)
+                    f.SetValue(c, MakeList(f.FieldType, elem, found));
             }
         }
 
