@@ -69,6 +69,22 @@ public class LobbyTests
 		Assert.DoesNotContain("SoundMgr/sound_main(Clone)", shows[2]);
 	}
 
+	// The ring greys exactly the locked groups (in-process: colours are not shown by the player).
+	[Fact]
+	public void Ring_GreysTheLockedGroups()
+	{
+		Environment.SetEnvironmentVariable("GAME_PREFS_DIR", PlayerRun.NewPrefsDir());
+		PlayerPrefs.SetInt("tutorial", 2);
+		Host.LoadScene("main");
+		Host.Frame();
+
+		for (int group = 1; group <= 4; group++)
+		{
+			Color color = Host.Find("group" + group + "/body").GetComponent<MeshRenderer>().material.color;
+			Assert.Equal(XcSingleton<GameInfoMgr>.Instance.IsOpenStageGroupIndex(group) ? Color.white : Color.gray, color);
+		}
+	}
+
 	[Fact]
 	public void Escape_OpensTheQuitBox_AndASecondOneClosesIt()
 	{
