@@ -136,32 +136,6 @@ public class MisstionDataManagement : InfoManagement
         return false;
     }
 
-    /// <summary>
-    /// Gives a completed mission's reward once, and saves; false when there is nothing to receive.
-    /// </summary>
-    public bool ReceiveReward(int _index)
-    {
-        MisstionSaveData save = GetSaveData(_index);
-        if (save.IsComplete() == false || save.isReceive)
-        {
-            return false;
-        }
-        MisstionRecord record = save.getRecord;
-        GameDataManagement gameData = XcSingleton<GameInfoMgr>.Instance.gameData;
-        switch (record.rewardType)
-        {
-            case eREWARD_TYPE.gold: gameData.AddGold(record.amount); break;
-            case eREWARD_TYPE.seed: gameData.AddSeed(record.amount); break;
-            case eREWARD_TYPE.find: gameData.AddSkill_find(record.amount); break;
-            case eREWARD_TYPE.time: gameData.AddSkill_time(record.amount); break;
-            case eREWARD_TYPE.trap: gameData.AddSkill_trap(record.amount); break;
-        }
-        save.isReceive = true;
-        gameData.Save();
-        Save();
-        return true;
-    }
-
     public override Dictionary<string, object> GetData()
     {
         List<object> list = new List<object>();
