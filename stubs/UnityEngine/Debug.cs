@@ -6,7 +6,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Out.WriteLine(Text(message)); }
-        public static void LogWarning(object message) { Console.Out.WriteLine("WARNING: " + Text(message)); }
         public static void LogError(object message) { Console.Out.WriteLine("ERROR: " + Text(message)); }
 
         // Type, message and the first stack line, as the engine logs a script's exception.

@@ -20,13 +20,5 @@ namespace UnityEngine
             }
             return Engine.StartCoroutine(this, routine);
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-                routine.m_done = true;
-        }
-
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 }

@@ -22,12 +22,6 @@ namespace UnityEngine
                 Engine.DestroyLater(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj != null)
-                Engine.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;

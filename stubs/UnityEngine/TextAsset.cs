@@ -5,16 +5,13 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        byte[] m_bytes;
         string m_text;
 
         internal TextAsset(byte[] _bytes)
         {
-            m_bytes = _bytes;
             m_text = new UTF8Encoding(false).GetString(_bytes).TrimStart('\uFEFF');
         }
 
         public string text { get { return m_text; } }
-        public byte[] bytes { get { return m_bytes; } }
     }
 }

@@ -8,9 +8,7 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static float deltaTime { get { return frameLength * timeScale; } }
-        public static float unscaledDeltaTime { get { return frameLength; } }
         public static float time { get; private set; }
-        public static float unscaledTime { get { return realtimeSinceStartup; } }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
 

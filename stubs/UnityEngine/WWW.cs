@@ -17,11 +17,8 @@ namespace UnityEngine
         volatile bool m_done;
         string m_text = "";
         string m_error;
-        byte[] m_bytes = new byte[0];
 
-        public WWW(string url) : this(url, (byte[])null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
@@ -47,8 +44,7 @@ namespace UnityEngine
             {
                 using (HttpResponseMessage response = await s_client.SendAsync(request))
                 {
-                    m_bytes = await response.Content.ReadAsByteArrayAsync();
-                    m_text = Encoding.UTF8.GetString(m_bytes);
+                    m_text = Encoding.UTF8.GetString(await response.Content.ReadAsByteArrayAsync());
                     if (!response.IsSuccessStatusCode)
                         m_error = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
@@ -67,7 +63,6 @@ namespace UnityEngine
         public string url { get; private set; }
         public bool isDone { get { return m_done; } }
         public string text { get { return m_done ? m_text : ""; } }
-        public byte[] bytes { get { return m_done ? m_bytes : new byte[0]; } }
         public string error { get { return m_done ? m_error : null; } }
 
         public void Dispose() { }
