@@ -18,8 +18,6 @@ public static class Program
 	public static int Main(string[] _args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
-		// The game's scripts: loaded so that the scene loader finds their component types.
-		System.Reflection.Assembly.Load("Game");
 		Host.LoadScene(_args.Length > 0 ? _args[0] : "intro");
 		RunFrames(FRAMES_AFTER_COMMAND);
 

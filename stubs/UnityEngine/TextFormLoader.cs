@@ -212,25 +212,16 @@ namespace UnityEngine
             return name.StartsWith("System") || name.StartsWith("Microsoft") || name == "netstandard" || name == "mscorlib";
         }
 
-        // The loaded assemblies and those they reference (game scripts may not be loaded yet), without the framework.
+        // The assemblies in the program's folder (the game's scripts among them), without the framework.
         static List<Assembly> ProgramAssemblies()
         {
             List<Assembly> found = new List<Assembly>();
-            HashSet<string> seen = new HashSet<string>();
-            Queue<Assembly> queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
-            while (queue.Count > 0)
-            {
-                Assembly a = queue.Dequeue();
-                if (IsFramework(a.GetName().Name) || !seen.Add(a.GetName().Name))
-                    continue;
-                found.Add(a);
-                foreach (AssemblyName an in a.GetReferencedAssemblies())
-                    if (!IsFramework(an.Name) && !seen.Contains(an.Name))
-                    {
-                        try { queue.Enqueue(Assembly.Load(an)); }
-                        catch (Exception) { }
-                    }
-            }
+            foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                if (!IsFramework(Path.GetFileNameWithoutExtension(file)))
+                {
+                    try { found.Add(Assembly.Load(AssemblyName.GetAssemblyName(file))); }
+                    catch (Exception) { }
+                }
             return found;
         }
 
