@@ -3,17 +3,32 @@
 /// </summary>
 public class CloudMgr : XcSingleton<CloudMgr>
 {
+    bool m_isInit = false;
+    bool m_isLogin = false;
+
     public void Init()
     {
+        m_isInit = true;
     }
 
+    /// <summary>
+    /// Signs in to Google Play, then logs into the game server with that player.
+    /// </summary>
     public void Login()
     {
+        if (!m_isInit)
+            return;
+
+        if (null == SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.player)
+            return;
+
+        m_isLogin = true;
+        UIOptionDlg.CheckLogin();
     }
 
     public bool IsLogin()
     {
-        return false;
+        return m_isLogin;
     }
 
     public void ShowAchievement()

@@ -180,6 +180,11 @@ public class HttpMgr : MonoBehaviour
 
 	void Awake()
 	{
+		// The setting GAME_SERVER_URL points the game at another server (e.g. the stand-in).
+		string url = Environment.GetEnvironmentVariable( "GAME_SERVER_URL" );
+		if( !string.IsNullOrEmpty( url ) )
+			m_url = url;
+
 		login = gameObject.AddComponent< Http_Login >();
 		userInfo = gameObject.AddComponent< Http_UserInfo >();
 		saveGameData = gameObject.AddComponent< Http_SaveGameData >();
