@@ -87,6 +87,8 @@ public class UIMasterTool : MonoSingletonBase<UIMasterTool> {
             return;
         }
 
+        postClear.id = id.text;
+        postClear.pass = pass.text;
         StartCoroutine(postClear.Send());
     }
 
@@ -97,6 +99,8 @@ public class UIMasterTool : MonoSingletonBase<UIMasterTool> {
             return;
         }
 
+        bugClear.id = id.text;
+        bugClear.pass = pass.text;
         StartCoroutine(bugClear.Send());
 
     }
