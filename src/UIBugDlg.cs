@@ -44,7 +44,7 @@ public class UIBugDlg : UIBaseDlg
 
     void Awake()
     {
-        for (int i = 0; i < toggleType.Length; ++i)
+        for (int i = 0; null != toggleType && i < toggleType.Length; ++i)
         {
             int type = i;
             toggleType[i].onValueChanged.AddListener((bool _isOn) => OnClick_Type(type, _isOn));

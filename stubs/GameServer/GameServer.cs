@@ -1,5 +1,5 @@
-// Stands in for the game's HTTP server: users, saved data, mail, bug reports, coupon and version,
-// kept in memory. Settings (environment variables): GAME_SERVER_PORT, GAME_SERVER_ADMIN_ID,
+// Stands in for the game's HTTP server: users, saved data, mail, bug reports, purchase receipts,
+// coupon and version, kept in memory. Settings (environment variables): GAME_SERVER_PORT, GAME_SERVER_ADMIN_ID,
 // GAME_SERVER_ADMIN_PASS, GAME_SERVER_COUPON, GAME_SERVER_COUPON_REWARD, GAME_SERVER_VERSION,
 // GAME_SERVER_TIME (see the README).
 using System;
@@ -19,6 +19,7 @@ public class GameServer
     static Dictionary<string, ServerUser> ms_users = new Dictionary<string, ServerUser>();
     static List<Dictionary<string, object>> ms_posts = new List<Dictionary<string, object>>();
     static List<Dictionary<string, object>> ms_bugs = new List<Dictionary<string, object>>();
+    static List<Dictionary<string, object>> ms_receipts = new List<Dictionary<string, object>>();
     static int ms_lastPostID = 0;
     static int ms_lastBugID = 0;
     // The clock answered: the GAME_SERVER_TIME setting (else now) at start, running on from there.
@@ -189,6 +190,14 @@ public class GameServer
                 ms_bugs.Add(new Dictionary<string, object> {
                     { "BugID", ++ms_lastBugID }, { "BugType", Number(_form, "BugType") }, { "UUID", _form["UUID"] ?? string.Empty },
                     { "email", _form["email"] ?? string.Empty }, { "dest", _form["dest"] }, { "saveAt", Now() } });
+                return answer;
+            }
+            case "inapp/add":
+            {
+                Dictionary<string, object> receipt = new Dictionary<string, object>();
+                foreach (string key in _form.AllKeys)
+                    receipt[key] = _form[key];
+                ms_receipts.Add(receipt);
                 return answer;
             }
         }
