@@ -191,6 +191,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in list)
                 if (mb.m_on && mb.m_started && !mb.m_destroyed)
                     Call(mb, UPDATE);
+            Contacts.Step();
             StepCoroutines(false);
             foreach (MonoBehaviour mb in list)
                 if (mb.m_on && mb.m_started && !mb.m_destroyed)
