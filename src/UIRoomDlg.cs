@@ -36,13 +36,17 @@ public class UIRoomDlg : MonoSingletonBase<UIRoomDlg>
     public eSTATE getState { get { return m_state; } }
 
     /// <summary>
-    /// POPUP_CLOSE: a popup has closed, the room's buttons come back.
+    /// POPUP_CLOSE: a popup has played its way out: it is put away and the room's buttons come back.
     /// </summary>
     public void SetState(eSTATE _state)
     {
         if (eSTATE.POPUP_CLOSE == _state)
         {
             m_state = eSTATE.NONE;
+            if (userlist.isOpen)
+            {
+                userlist.Close();
+            }
             if (null != menu)
             {
                 menu.SetActive(true);
