@@ -35,7 +35,8 @@ public class RoomTests
 	[Fact]
 	public void Room_ShowsTheBoughtModelsAtTheirLevel_AndTheCollectedCharacters()
 	{
-		string[] room = Shows(PlayerRun.Run("room", "wait 1\nshow\n", Collected))[0];
+		string output = PlayerRun.Run("room", "wait 1\nshow\nclick btnMain\nwait 1\nscene\n", Collected);
+		string[] room = Shows(output)[0];
 
 		Assert.Contains("RoomStage/mushroomList0/mushroom0_lv1", room);
 		Assert.Contains("RoomStage/mushroomList0/mushroom0_lv2", room);
@@ -45,6 +46,7 @@ public class RoomTests
 		for (int i = 1; i <= 3; i++)
 			Assert.Contains("RoomStage/slot" + i + "/char_0" + i + "(Clone)", room);
 		Assert.DoesNotContain(room, l => l.Contains("(Clone)") && (l.StartsWith("RoomStage/slot4/") || l.StartsWith("RoomStage/slot0/")));
+		Assert.Contains("scene: main", output.Replace("\r", "").Split('\n'));
 	}
 
 	// In-process: the player shows no positions.
@@ -69,6 +71,8 @@ public class RoomTests
 			Assert.True(Vector3.Distance(entity.position, slot.position) <= 1.6f);
 		}
 		Assert.True(moved);
+		// Sized by the sunshine bonus: none bought gives the base speed 0.1.
+		Assert.Equal(1.1f, entity.localScale.x, 3);
 	}
 
 	[Fact]
@@ -143,6 +147,20 @@ public class RoomTests
 		Assert.Contains(MUSHROOM_ROW + "1/maxLv", shows[4]);
 		Assert.Contains("RoomStage/mushroomList0/mushroom0_lv3", shows[4]);
 		Assert.Equal(shows[4].Where(l => l != ""), shows[5].Where(l => l != ""));
+	}
+
+	[Fact]
+	public void Shop_OpeningTheLastPieceOfAStageGroup_SaysItIsOpen_AndUnlocksItsItems()
+	{
+		string[] shop = Shows(PlayerRun.Run("room", "click btnShop\nclick btnMushroom\nclick item1/btnBuy_open\nshow\n", () =>
+		{
+			PlayerPrefs.SetString("collectData", "{\"list\":[{\"tableIdx\":1,\"isBlackSeed\":false}]}");
+			PlayerPrefs.SetString("shopData", "{\"list\":[{\"index\":11,\"level\":1}]}");
+		}))[0];
+
+		Assert.Contains("Canvas/UIMsgBoxMgr/UIMsgBox(Clone)/textMsg \"A new stage group is open!\\n\"", shop);
+		Assert.DoesNotContain(MUSHROOM_ROW + "2/imgLock", shop);
+		Assert.Contains(MUSHROOM_ROW + "3/imgLock", shop);
 	}
 
 	// In-process: the rows' rules; a shortfall can only meet an enabled button when the price went up
