@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -31,8 +32,6 @@ public class RoomEntity : MonoBehaviour
     GameObject m_black;
     Vector3 m_scale = Vector3.one;
     float m_time;
-
-    public CollectSaveData getCollectData { get { return m_data; } }
 
     public void Init(RoomStageSlot _slot, CollectSaveData _data)
     {
@@ -239,7 +238,7 @@ public class RoomEntity : MonoBehaviour
     /// </summary>
     RoomEntity FindTarget()
     {
-        System.Collections.Generic.List<RoomEntity> list = new System.Collections.Generic.List<RoomEntity>();
+        List<RoomEntity> list = new List<RoomEntity>();
         foreach (CollectSaveData data in XcSingleton<GameInfoMgr>.Instance.collectData.getCollectList)
         {
             if (null != data && null != data.roomEntity && data.roomEntity != this && false == data.roomEntity.isBlackSeed)

@@ -31,10 +31,6 @@ public class UIRoomDlg : MonoSingletonBase<UIRoomDlg>
     public Color gold_hohave_color = Color.red;
     public UIMsgBox msgbox;
 
-    eSTATE m_state = eSTATE.NONE;
-
-    public eSTATE getState { get { return m_state; } }
-
     /// <summary>
     /// POPUP_CLOSE: a popup has played its way out: it is put away and the room's buttons come back.
     /// </summary>
@@ -42,7 +38,6 @@ public class UIRoomDlg : MonoSingletonBase<UIRoomDlg>
     {
         if (eSTATE.POPUP_CLOSE == _state)
         {
-            m_state = eSTATE.NONE;
             if (userlist.isOpen)
             {
                 userlist.Close();
@@ -54,7 +49,6 @@ public class UIRoomDlg : MonoSingletonBase<UIRoomDlg>
             return;
         }
 
-        m_state = _state;
         if (null != menu)
         {
             menu.SetActive(eSTATE.NONE == _state);
