@@ -134,6 +134,14 @@ public class GameBaseMgr : MonoBehaviour
 		StartEventStage();
 	}
 
+	/// <summary>
+	/// The event group has a stage after the one being played.
+	/// </summary>
+	public bool isEventStageLeft
+	{
+		get { return m_eventStageStep + 1 < XcSingleton<TableMgr>.Instance.mapTable.GetGroupList( eMAP_KIND.event_stage, eventStageGroupIndex ).Count; }
+	}
+
 	public void NextEventStageStart()
 	{
 		++m_eventStageStep;

@@ -10,6 +10,12 @@ public class StageSlot : MonoBehaviour
 
     public bool SetFind()
     {
-        return false;
+        if (isFinded)
+            return false;
+
+        isFinded = true;
+        if (null != ani)
+            ani.CrossFade("run01_01");
+        return true;
     }
 }

@@ -11,5 +11,10 @@ public class UISkillSlotDlg : MonoBehaviour
 
 	public void Open( )
 	{
+		for (int i = 0; i < skillSlotList.Length; ++i)
+		{
+			if (null != skillSlotList[i])
+				skillSlotList[i].Open(this);
+		}
 	}
 }
