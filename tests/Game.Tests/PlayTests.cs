@@ -1,0 +1,156 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A stage played through the player from the lobby's play button (its first pick for a new player
+/// is map 12: stage_01, two waves of three targets, 90 s, reward 3 gold), then the rules in-process.
+/// </summary>
+public class PlayTests
+{
+	const string LIST = "Canvas/UIPlayDlg/misstionList/";
+	const string TIMER = "Canvas/UIPlayDlg/playTimer/textTime \"";
+	const string MISS = "drag 10 10 10 10\n";
+
+	// From the lobby into the play scene, past the first wave's ready dialog.
+	static string Play(string _commands, string _gameData = null, string _prefsDir = null)
+	{
+		return PlayerRun.Run("intro", "wait 6\nclick btnPlay\nwait 2\n" + _commands, () =>
+		{
+			PlayerPrefs.SetInt("tutorial", 2);
+			if (null != _gameData)
+				PlayerPrefs.SetString("gameData", _gameData);
+		}, _prefsDir);
+	}
+
+	static string[][] Shows(string _output)
+	{
+		return _output.Replace("\r", "").Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0].Split('\n')).ToArray();
+	}
+
+	static int Timer(string[] _show)
+	{
+		string line = _show.First(l => l.StartsWith(TIMER));
+		return int.Parse(line.Substring(TIMER.Length).TrimEnd('"'));
+	}
+
+	[Fact]
+	public void Play_FromTheLobby_BuildsTheStage_AndATapFindsATarget()
+	{
+		string output = Play("scene\nshow\ntap s1_1a\nwait 1\nshow\n");
+		string[][] shows = Shows(output);
+
+		Assert.Contains("scene: play", output);
+		Assert.Contains("StageMgr/stage_01(Clone)/wave0/s1_1a", shows[0]);
+		Assert.Contains("Canvas/UIPlayDlg/textShowCurStage \"1/2\"", shows[0]);
+		Assert.Contains(LIST + "slotList0/ani(Clone)", shows[0]);
+		Assert.DoesNotContain("ERROR", output);
+		// The found target's slot ran off the list; the others stay.
+		Assert.DoesNotContain(LIST + "slotList0/ani(Clone)", shows[1]);
+		Assert.Contains(LIST + "slotList1/ani(Clone)", shows[1]);
+		Assert.DoesNotContain("SoundMgr/sound/play_touch_fail", shows[1]);
+	}
+
+	[Fact]
+	public void Miss_SpendsGaugeWithTheFailSound_AndAnEmptyGaugeRefusesTaps()
+	{
+		string output = Play(MISS + "show\n" + MISS + MISS + MISS + "tap s1_1a\nshow\n");
+		string[][] shows = Shows(output);
+
+		Assert.Contains("SoundMgr/sound/play_touch_fail", shows[0]);
+		Assert.DoesNotContain("Canvas/UIPlayDlg/notouchImg", shows[0]);
+		// Three misses empty the gauge of three: the next taps are refused, even on a target.
+		Assert.Contains("Canvas/UIPlayDlg/notouchImg", shows[1]);
+		Assert.Contains("SoundMgr/sound/play_touch_limit", shows[1]);
+		Assert.Contains(LIST + "slotList0/ani(Clone)", shows[1]);
+	}
+
+	[Fact]
+	public void LastTargetOfAWave_OpensTheNextWave_AndTheCounterMoves()
+	{
+		string[][] shows = Shows(Play("tap s1_1a\ntap s1_1b\nshow\ntap s1_1c\nwait 0.5\nshow\nwait 2\nshow\n"));
+
+		Assert.Contains("Canvas/UIPlayDlg/textShowCurStage \"1/2\"", shows[0]);
+		Assert.Contains("Canvas/UIPlayDlg/readyDlg/textWave \"2/2\"", shows[1]);
+		Assert.Contains("Canvas/UIPlayDlg/textShowCurStage \"2/2\"", shows[1]);
+		Assert.Contains("StageMgr/stage_01(Clone)/wave1/s1_2a", shows[2]);
+		Assert.DoesNotContain("StageMgr/stage_01(Clone)/wave0", shows[2]);
+		Assert.Contains(LIST + "slotList0/ani(Clone)", shows[2]);
+		Assert.DoesNotContain(shows[2], l => l.StartsWith("Canvas/UIPlayDlg/readyDlg"));
+	}
+
+	[Fact]
+	public void LastWave_EndsInTheSuccessResult_WithTheRewardInTheSavedGold()
+	{
+		string dir = PlayerRun.NewPrefsDir();
+		string output = Play("tap s1_1a\ntap s1_1b\ntap s1_1c\nwait 2\ntap s1_2a\ntap s1_2b\ntap s1_2c\nwait 3\nshow\nclick btnMenu\nwait 1\nscene\nshow\n", null, dir);
+		string[][] shows = Shows(output);
+
+		Assert.Contains("Canvas/UIPlayDlg/resultDlg/success", shows[0]);
+		Assert.DoesNotContain("Canvas/UIPlayDlg/resultDlg/failed", shows[0]);
+		Assert.Contains("Canvas/UIPlayDlg/resultDlg/textReward \"gold 3\"", shows[0]);
+		Assert.Contains("scene: main", output);
+		Assert.Contains("Canvas/UIMainDlg/gold/textGold \"33\"", shows[1]);
+		Assert.Contains("\\u0022gold\\u0022:33", File.ReadAllText(Path.Combine(dir, "prefs.txt")));
+	}
+
+	[Fact]
+	public void TimedMap_LeftAlone_WarnsAndFails()
+	{
+		string dir = PlayerRun.NewPrefsDir();
+		string[][] shows = Shows(Play("wait 80\nshow\nwait 13\nshow\n", null, dir));
+
+		Assert.Contains("Canvas/UIPlayDlg/timeOverWarning", shows[0]);
+		Assert.Contains("SoundMgr/Sound/play_danger", shows[0]);
+		Assert.DoesNotContain(shows[0], l => l.StartsWith("Canvas/UIPlayDlg/resultDlg"));
+		Assert.Contains(TIMER + "0\"", shows[1]);
+		Assert.Contains("Canvas/UIPlayDlg/resultDlg/failed", shows[1]);
+		Assert.DoesNotContain("Canvas/UIPlayDlg/resultDlg/success", shows[1]);
+		Assert.Contains("Canvas/UIPlayDlg/resultDlg/textReward \"\"", shows[1]);
+		Assert.DoesNotContain("\\u0022gold\\u0022:33", File.ReadAllText(Path.Combine(dir, "prefs.txt")));
+	}
+
+	[Fact]
+	public void Skills_FindAndTime_SpendTheSavedCounts_AndAnEmptyOneDoesNothing()
+	{
+		string dir = PlayerRun.NewPrefsDir();
+		string data = "{\"gold\":30,\"seed\":50,\"skill_find\":1,\"skill_time\":1,\"skill_trap\":0}";
+		string[][] shows = Shows(Play("wait 1\nshow\nclick skillSlotList0/btnClick\nclick skillSlotList1/btnClick\nclick skillSlotList0/btnClick\nwait 1\nshow\n", data, dir));
+		string prefs = File.ReadAllText(Path.Combine(dir, "prefs.txt"));
+
+		Assert.Contains("Canvas/UIPlayDlg/skillSlotDlg/skillSlotList0/textCount \"1\"", shows[0]);
+		Assert.Contains("Canvas/UIPlayDlg/skillSlotDlg/skillSlotList0/textCount \"0\"", shows[1]);
+		Assert.Contains("Canvas/UIPlayDlg/skillSlotDlg/skillSlotList1/textCount \"0\"", shows[1]);
+		// Find found the first target only; time added 10 s.
+		Assert.DoesNotContain(LIST + "slotList0/ani(Clone)", shows[1]);
+		Assert.Contains(LIST + "slotList1/ani(Clone)", shows[1]);
+		Assert.True(Timer(shows[1]) >= Timer(shows[0]) + 8);
+		Assert.Contains("\\u0022skill_find\\u0022:0", prefs);
+		Assert.Contains("\\u0022skill_time\\u0022:0", prefs);
+	}
+
+	[Fact]
+	public void Pause_StopsTheTimer_UntilClosed()
+	{
+		string[][] shows = Shows(Play("click btnPause\nshow\nwait 5\nshow\nclick pauseDlg/btnClose\nwait 3\nshow\n"));
+
+		Assert.Contains("Canvas/UIPlayDlg/pauseDlg", shows[0]);
+		Assert.Equal(Timer(shows[0]), Timer(shows[1]));
+		Assert.DoesNotContain("Canvas/UIPlayDlg/pauseDlg", shows[2]);
+		Assert.Equal(Timer(shows[0]) - 3, Timer(shows[2]));
+	}
+
+	[Fact]
+	public void Trap_TheReadyCountWarns_ThenTheIceCoversTheScreenForItsTime()
+	{
+		string[][] shows = Shows(Play("wait 10\nshow\nwait 3\nshow\nwait 4\nshow\n"));
+
+		Assert.Contains("Canvas/UIPlayDlg/readyCount_ice/textCount \"3\"", shows[0]);
+		Assert.DoesNotContain("Canvas/UIPlayDlg/iceAction0", shows[0]);
+		Assert.Contains("Canvas/UIPlayDlg/iceAction0", shows[1]);
+		Assert.DoesNotContain(shows[1], l => l.StartsWith("Canvas/UIPlayDlg/readyCount_ice"));
+		Assert.DoesNotContain("Canvas/UIPlayDlg/iceAction0", shows[2]);
+	}
+}
