@@ -108,7 +108,7 @@ public class GameLogicMgr : MonoSingletonBase<GameLogicMgr>
     {
         SetRot(m_startRot);
         SetMove(m_startMove);
-        SetCameraZoom(zoom_play);
+        SetCameraZoom(zoom_start);
     }
 
     public void SetCameraRot(float _x, float _y)

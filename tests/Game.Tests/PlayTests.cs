@@ -153,4 +153,174 @@ public class PlayTests
 		Assert.DoesNotContain(shows[1], l => l.StartsWith("Canvas/UIPlayDlg/readyCount_ice"));
 		Assert.DoesNotContain("Canvas/UIPlayDlg/iceAction0", shows[2]);
 	}
+
+	// In-process: map _map is started as the lobby does and its play scene loaded.
+	static GameLogicMgr StartMap(int _map)
+	{
+		Environment.SetEnvironmentVariable("GAME_PREFS_DIR", PlayerRun.NewPrefsDir());
+		PlayerPrefs.SetInt("tutorial", 2);
+		GameBaseMgr.Instance.StartGame(_map);
+		Host.Frame();
+		Host.Frame();
+		return GameLogicMgr.instance;
+	}
+
+	static void FindAll(GameLogicMgr _logic)
+	{
+		foreach (StageSlot slot in _logic.waveRightList.ToArray())
+			slot.SetFind();
+		Host.Frame();
+	}
+
+	[Fact]
+	public void IsFindEnable_OnlyAnUnfoundTargetOfTheOpenWave_WhilePlayRuns()
+	{
+		GameLogicMgr logic = StartMap(11);
+		StageSlot target = logic.waveRightList[0];
+		StageSlot nextWave = StageMgr.instance.currentStage.wave[1].GetComponentsInChildren<StageSlot>(true)[0];
+
+		Assert.Equal(3, logic.waveRightList.Count);
+		Assert.False(logic.IsFindEnable(target));
+		Host.Wait(2);
+		Assert.True(logic.IsFindEnable(target));
+		Assert.False(logic.IsFindEnable(nextWave));
+		Assert.False(logic.IsFindEnable(null));
+		UIPlayDlg.instance.pauseDlg.Open();
+		Assert.False(logic.IsFindEnable(target));
+		UIPlayDlg.instance.pauseDlg.OnClick_Close();
+		Assert.True(target.SetFind());
+		Assert.False(target.SetFind());
+		Assert.False(logic.IsFindEnable(target));
+	}
+
+	[Fact]
+	public void WaveEnd_AllFoundOpensTheNextWave_AndTheLastOneSucceeds()
+	{
+		GameLogicMgr logic = StartMap(11);
+		Host.Wait(2);
+		StageSlot first = logic.waveRightList[0];
+		FindAll(logic);
+		Host.Frame();
+
+		Assert.Equal(1, logic.getWaveIdx);
+		Assert.Equal(2, GameBaseMgr.Instance.stageWaveIndex);
+		Assert.True(UIPlayDlg.instance.readyDlg.isOpen);
+		Assert.DoesNotContain(first, logic.waveRightList);
+		Assert.False(UIPlayDlg.instance.resultDlg.isOpen);
+
+		Host.Wait(2);
+		FindAll(logic);
+		Host.Wait(2.5f);
+		Assert.True(logic.isSuccess);
+		Assert.True(UIPlayDlg.instance.resultDlg.isOpen);
+		Assert.True(UIPlayDlg.instance.resultDlg.success.activeSelf);
+	}
+
+	[Fact]
+	public void TimeOut_OnlyWhilePlayRuns_AndNeverOnAnUntimedMap()
+	{
+		GameLogicMgr logic = StartMap(12);
+		Host.Wait(2);
+		UIPlayDlg.instance.pauseDlg.Open();
+		Host.Wait(100);
+		Assert.False(UIPlayDlg.instance.resultDlg.isOpen);
+
+		UIPlayDlg.instance.pauseDlg.OnClick_Close();
+		Host.Wait(92);
+		Assert.False(logic.isSuccess);
+		Assert.True(UIPlayDlg.instance.resultDlg.failed.activeSelf);
+
+		StartMap(11);
+		Host.Wait(100);
+		Assert.False(UIPlayDlg.instance.playTimer.gameObject.activeSelf);
+		Assert.False(UIPlayDlg.instance.resultDlg.isOpen);
+	}
+
+	[Fact]
+	public void Gauge_ATapNeedsMoreThanItsCost_AndRefillsOnlyUnpaused()
+	{
+		StartMap(11);
+		Host.Wait(2);
+		UITimeGauage gauge = UIPlayDlg.instance.timegauage;
+		gauge.ResetData();
+		gauge.SetClick();
+		gauge.SetClick();
+
+		Assert.False(gauge.isUseEnable);
+		UIPlayDlg.instance.pauseDlg.Open();
+		Host.Wait(2);
+		Assert.False(gauge.isUseEnable);
+		UIPlayDlg.instance.pauseDlg.OnClick_Close();
+		Host.Wait(0.5f);
+		Assert.True(gauge.isUseEnable);
+	}
+
+	static void Drag(float _x1, float _y1, float _x2, float _y2)
+	{
+		for (int i = 0; i <= 10; i++)
+		{
+			Input.SetMouse(new Vector3(_x1 + (_x2 - _x1) * i / 10f, _y1 + (_y2 - _y1) * i / 10f, 0), true);
+			Host.Frame();
+		}
+		Input.SetMouse(new Vector3(_x2, _y2, 0), false);
+		Host.Frame();
+	}
+
+	[Fact]
+	public void Drag_TurnsAndRaisesTheCamera_WithoutATap_AndResetBringsItBack()
+	{
+		GameLogicMgr logic = StartMap(11);
+		Host.Wait(2);
+		Vector3 start = logic.transform.position;
+		float amount = Gauge();
+
+		Drag(400, 360, 800, 360);
+		Assert.NotEqual(0f, logic.transform.eulerAngles.y);
+		Drag(640, 500, 640, 300);
+		Assert.True(logic.transform.position.y > start.y);
+		Assert.Equal(amount, Gauge());
+
+		Host.Find("btnReset").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		Assert.Equal(0f, logic.transform.eulerAngles.y);
+		Assert.Equal(start.y, logic.transform.position.y);
+	}
+
+	static float Gauge()
+	{
+		return UIPlayDlg.instance.timegauage.imgAmount.fillAmount;
+	}
+
+	// Each kind of map plays to the result of its kind, the event group through its two stages.
+	[Fact]
+	public void EveryMapKind_PlaysToItsOwnResult_WithoutErrors()
+	{
+		StringWriter log = new StringWriter();
+		TextWriter old = Console.Out;
+		Console.SetOut(log);
+		try
+		{
+			GameLogicMgr logic = StartMap(101);
+			Host.Wait(2);
+			FindAll(logic);
+			Host.Wait(2.5f);
+			Assert.True(UIPlayDlg.instance.stageClearResultDlg.isOpen);
+
+			GameBaseMgr.Instance.OpenEventStageScene(1);
+			Host.Frame();
+			Host.Wait(2);
+			FindAll(GameLogicMgr.instance);
+			Host.Wait(1);
+			Assert.Equal(32, GameBaseMgr.Instance.getMapRecord.index);
+			Host.Wait(2);
+			FindAll(GameLogicMgr.instance);
+			Host.Wait(2.5f);
+			Assert.True(UIPlayDlg.instance.eventResultDlg.isOpen);
+		}
+		finally
+		{
+			Console.SetOut(old);
+		}
+		Assert.DoesNotContain("ERROR", log.ToString());
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
 }
