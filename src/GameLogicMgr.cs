@@ -116,9 +116,12 @@ public class GameLogicMgr : MonoSingletonBase<GameLogicMgr>
         SetRot(m_rot.getValue + _x);
     }
 
+    /// <summary>
+    /// A drag raises or lowers the rig between move_min and move_max.
+    /// </summary>
     public void SetCameraMove(float _x, float _y)
     {
-        SetMove(m_move.getValue + _y);
+        SetMove(Mathf.Clamp(m_move.getValue + _y, move_min, move_max));
     }
 
     public void SetCameraZoom(float _zoom)
@@ -147,7 +150,6 @@ public class GameLogicMgr : MonoSingletonBase<GameLogicMgr>
 
     public void SetMove(float _y)
     {
-        _y = Mathf.Clamp(_y, move_min, move_max);
         m_move.SetValue(_y);
         m_move.SetTarget(_y);
         UpdateCamera();
@@ -155,7 +157,7 @@ public class GameLogicMgr : MonoSingletonBase<GameLogicMgr>
 
     public void SetSetMove_time(float _y)
     {
-        m_move.SetTarget(Mathf.Clamp(_y, move_min, move_max));
+        m_move.SetTarget(_y);
     }
 
     void UpdateCamera()
