@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A stage played through the player from the lobby's play button (its first pick for a new player
-/// is map 12: stage_01, two waves of three targets, 90 s, reward 3 gold), then the rules in-process.
+/// A stage played through the player from the lobby's play button (map 12: stage_01, two waves of
+/// three targets, 90 s, reward 3 gold), then the rules in-process.
 /// </summary>
 public class PlayTests
 {
@@ -14,10 +14,24 @@ public class PlayTests
 	const string TIMER = "Canvas/UIPlayDlg/playTimer/textTime \"";
 	const string MISS = "drag 10 10 10 10\n";
 
-	// From the lobby into the play scene, past the first wave's ready dialog.
+	// The lobby picks one of group 1's two maps at random (a fixed seed): this many plays left at
+	// once through the pause dialog come before the timed map 12.
+	static readonly Lazy<string> s_toMap12 = new Lazy<string>(() =>
+	{
+		const string AGAIN = "click btnPause\nclick pauseDlg/btnMain\nwait 2\nclick btnPlay\nwait 2\n";
+		for (int n = 0; n < 8; n++)
+		{
+			string prefix = string.Concat(Enumerable.Repeat(AGAIN, n));
+			if (PlayerRun.Run("intro", "wait 6\nclick btnPlay\nwait 2\n" + prefix + "show\n", () => PlayerPrefs.SetInt("tutorial", 2)).Contains(TIMER))
+				return prefix;
+		}
+		throw new InvalidOperationException("the lobby never picked map 12");
+	});
+
+	// From the lobby into the play scene of map 12, past the first wave's ready dialog.
 	static string Play(string _commands, string _gameData = null, string _prefsDir = null)
 	{
-		return PlayerRun.Run("intro", "wait 6\nclick btnPlay\nwait 2\n" + _commands, () =>
+		return PlayerRun.Run("intro", "wait 6\nclick btnPlay\nwait 2\n" + s_toMap12.Value + _commands, () =>
 		{
 			PlayerPrefs.SetInt("tutorial", 2);
 			if (null != _gameData)
