@@ -115,10 +115,8 @@ public class UILightAction : MonoBehaviour
     public void Close()
     {
         UIPlayDlg.instance.StopTrap();
-        gameObject.SetActive(false);
-        // Runs after deactivation to hide the smoke image; that call also sets the root active
-        // again.
         SetImgSmog(false);
+        gameObject.SetActive(false);
     }
 
     // Use this for initialization
