@@ -16,7 +16,7 @@ public class UIAdDelete : MonoBehaviour
     /// </summary>
     void OnClick_AdDel()
     {
-
+        InappMgr.Instance.BuyProductID(InappMgr.Instance.getAddDelete);
     }
 
     void Awake()

@@ -1,0 +1,9 @@
+// Stands in for the in-app purchasing plug-in's PurchaseFailureReason.
+namespace UnityEngine.Purchasing
+{
+    public enum PurchaseFailureReason
+    {
+        ProductUnavailable,
+        PaymentDeclined,
+    }
+}

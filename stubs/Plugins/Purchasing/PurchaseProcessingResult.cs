@@ -1,0 +1,9 @@
+// Stands in for the in-app purchasing plug-in's PurchaseProcessingResult: the game granted the product or not yet.
+namespace UnityEngine.Purchasing
+{
+    public enum PurchaseProcessingResult
+    {
+        Complete,
+        Pending,
+    }
+}
