@@ -13,6 +13,11 @@ public class UILanguageDlg : UIBaseDlg
     public GameObject[] androidHideList;
 
     /// <summary>
+    /// The language buttons, in the order of the handlers wired in Awake.
+    /// </summary>
+    public Button[] btnLanguageList;
+
+    /// <summary>
     /// Save runs before Close so the choice persists even if closing tears the dialog down; texts
     /// watching the language refresh on their next Update.
     /// </summary>
@@ -93,6 +98,17 @@ public class UILanguageDlg : UIBaseDlg
             // Sound listener is added first, so the click sound plays before the dialog closes.
             btnClose.onClick.AddListener(SoundMgr.Instance.PlayBtnSound);
             btnClose.onClick.AddListener(Close);
+        }
+
+        if (null != btnLanguageList)
+        {
+            UnityAction[] actions = { OnClick_English, OnClick_Korean, OnClick_Japanese, OnClick_ChineseSimplified, OnClick_ChineseTraditional,
+                OnClick_German, OnClick_French, OnClick_Spanish, OnClick_Portuguese, OnClick_Russian, OnClick_Vietnamese };
+            for (int i = 0; i < btnLanguageList.Length && i < actions.Length; i++)
+            {
+                btnLanguageList[i].onClick.AddListener(SoundMgr.Instance.PlayBtnSound);
+                btnLanguageList[i].onClick.AddListener(actions[i]);
+            }
         }
 
         // Every listed object is hidden unconditionally here, not only on Android builds; null

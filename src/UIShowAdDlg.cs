@@ -34,17 +34,20 @@ public class UIShowAdDlg : MonoBehaviour
 
     public void Open()
     {
-
+        gameObject.SetActive(true);
     }
     public void Close()
     {
-
+        GameObject.Destroy(gameObject);
     }
 
+    /// <summary>
+    /// A rewarded ad for Define's gold, then the dialog closes.
+    /// </summary>
     void OnClick_Show()
     {
-
-
+        AdMgr.Instance.ShowAds(eREWARD_TYPE.gold, XcSingleton<Define>.Instance.showAds_reward_gold);
+        Close();
     }
 
     /// <summary>
