@@ -3,6 +3,9 @@
 /// </summary>
 public class CloudMgr : XcSingleton<CloudMgr>
 {
+    const string LEADERBOARD_ID = "leaderboard_";
+    const string ACHIEVEMENT_SHOP_MAX = "achievement_shop_max_level";
+
     bool m_isInit = false;
     bool m_isLogin = false;
 
@@ -33,13 +36,33 @@ public class CloudMgr : XcSingleton<CloudMgr>
 
     public void ShowAchievement()
     {
+        if (!IsLogin())
+        {
+            Login();
+            return;
+        }
+        SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.ShowAchievementsUI();
     }
 
     public void ShowRank(int _board)
     {
+        if (!IsLogin())
+        {
+            Login();
+            return;
+        }
+        SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.ShowLeaderBoardById(LEADERBOARD_ID + _board);
     }
 
+    /// <summary>
+    /// A shop item reached its top level: its achievement.
+    /// </summary>
     public void BuyShopData()
     {
+        if (!IsLogin())
+        {
+            return;
+        }
+        SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.UnlockAchievementById(ACHIEVEMENT_SHOP_MAX);
     }
 }
