@@ -3,8 +3,18 @@
 /// </summary>
 public class PermisstionsMgr : XcSingleton<PermisstionsMgr>
 {
+    const string PERMISSION_GALLERY = "android.permission.WRITE_EXTERNAL_STORAGE";
+
+    /// <summary>
+    /// Granted already, or asked for now; the device answers the request at once.
+    /// </summary>
     public bool CheckPermission()
     {
-        return false;
+        if (AndroidPermissionsManager.IsPermissionGranted(PERMISSION_GALLERY))
+        {
+            return true;
+        }
+        AndroidPermissionsManager.RequestPermission(PERMISSION_GALLERY);
+        return AndroidPermissionsManager.IsPermissionGranted(PERMISSION_GALLERY);
     }
 }

@@ -41,7 +41,14 @@ public class UIScreenShotDlg : MonoBehaviour {
         chiled.SetActive(false);
     }
 
+    /// <summary>
+    /// Shares the capture on facebook, when the gallery permission is granted.
+    /// </summary>
     void OnClick_Facebook() {
+        if (null == tex || PermisstionsMgr.Instance.CheckPermission() == false) {
+            return;
+        }
+        AndroidSocialGate.StartShareIntent("LiberVember", Define.review_url, tex, "facebook.katana");
     }
 
     void Awake() {
