@@ -17,6 +17,25 @@ public class StageRoomTests
 		return _output.Replace("\r", "").Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0].Split('\n')).ToArray();
 	}
 
+	const string DLG = "Canvas/UIStageRoomDlg/";
+	const string POPUP = DLG + "startPopup/";
+
+	// From the lobby's stage room button, with the player's gameData when given.
+	static string Room(string _commands, string _gameData = null, string _prefsDir = null)
+	{
+		return PlayerRun.Run("intro", "wait 6\nclick btnStageRoom\nwait 1\n" + _commands, () =>
+		{
+			PlayerPrefs.SetInt("tutorial", 2);
+			if (null != _gameData)
+				PlayerPrefs.SetString("gameData", _gameData);
+		}, _prefsDir);
+	}
+
+	static string GameData(int _gold, int _seed, int _stageIdx)
+	{
+		return "{\"gold\":" + _gold + ",\"seed\":" + _seed + ",\"stageIdx\":" + _stageIdx + "}";
+	}
+
 	static string NewShareDir()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "game-share-" + Guid.NewGuid().ToString("N"));
@@ -27,6 +46,58 @@ public class StageRoomTests
 	static int Shared(string _dir)
 	{
 		return Directory.Exists(_dir) ? Directory.GetFiles(_dir).Length : 0;
+	}
+
+	[Fact]
+	public void NewPlayer_StartsStage1_WinsIt_AndBackInTheRoomStage1OpensWithItsEffect()
+	{
+		string dir = NewShareDir();
+		string prefs = PlayerRun.NewPrefsDir();
+		try
+		{
+			string output = Room("scene\nshow\ntap click\nshow\nclick btnStart\nwait 3\nscene\ntap sc_1a\ntap sc_1b\ntap sc_1c\nwait 4\nshow\n"
+				+ "click stageClearResultDlg/btnScreenShot\nwait 1\nclick btnMain\nwait 0.5\nshow\nwait 1\nshow\nclick btnBack\nwait 1\nscene\n", null, prefs);
+			string[][] shows = Shows(output);
+
+			Assert.Contains("scene: stageroom", output);
+			Assert.Contains("StageClearRoomMgr/stage1/startBtn/click", shows[0]);
+			Assert.Contains(DLG + "seed/textGold \"50\"", shows[0]);
+			Assert.Contains(POPUP + "needParent/textNeed \"10\"", shows[1]);
+			Assert.Contains("scene: play", output);
+			// Stage 1's reward is character 1.
+			Assert.Contains("Canvas/UIPlayDlg/stageClearResultDlg/attachRewardChar/char_01(Clone)", shows[2]);
+			Assert.Equal(1, Shared(dir));
+			// Back in the room: progress at stage 2, seeds charged once; stage 1 opens a second later.
+			Assert.Contains("StageClearRoomMgr/stage2/startBtn/click", shows[3]);
+			Assert.Contains(DLG + "seed/textGold \"40\"", shows[3]);
+			Assert.DoesNotContain("StageClearRoomMgr/stage1/cr_lv_fx(Clone)", shows[3]);
+			Assert.Contains("StageClearRoomMgr/stage1/cr_lv_fx(Clone)", shows[4]);
+			string saved = File.ReadAllText(Path.Combine(prefs, "prefs.txt")).Replace("\\u0022", "");
+			Assert.Contains("stageIdx:2", saved);
+			Assert.Contains("tableIdx:1", saved);
+			Assert.EndsWith("scene: main", output.Trim());
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SHARE_DIR", null);
+		}
+	}
+
+	// Only a first clear costs seeds; later stages don't open.
+	[Fact]
+	public void Popup_ShowsCostAndSkillReward_OnlyForTheNextStage_AndAReplayIsFree()
+	{
+		string prefs = PlayerRun.NewPrefsDir();
+		string output = Room("tap click\nshow\nclick btnClose\nwait 1\ntap stage6\nshow\ntap stage2\nshow\nclick btnStart\nwait 1\nscene\n", GameData(30, 40, 4), prefs);
+		string[][] shows = Shows(output);
+
+		Assert.Contains(POPUP + "needParent/textNeed \"20\"", shows[0]);
+		Assert.Contains(POPUP + "rewardParent/textTrap \"1\"", shows[0]);
+		Assert.DoesNotContain(shows[1], l => l.StartsWith(POPUP));
+		Assert.Contains(POPUP + "btnStart", shows[2]);
+		Assert.DoesNotContain(POPUP + "needParent", shows[2]);
+		Assert.Contains("scene: play", output);
+		Assert.Contains("seed\\u0022:40", File.ReadAllText(Path.Combine(prefs, "prefs.txt")));
 	}
 
 	[Fact]
