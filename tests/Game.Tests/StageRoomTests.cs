@@ -101,6 +101,36 @@ public class StageRoomTests
 	}
 
 	[Fact]
+	public void SeedsShort_StartOpensTheSwap_AndASwapLetsItStart()
+	{
+		string prefs = PlayerRun.NewPrefsDir();
+		string output = PlayerRun.Run("stageroom", "tap click\nclick btnStart\nscene\nshow\nclick " + DLG + "changeDlg/slotList0/btnClick\nshow\nclick btnOk\nclick btnStart\nwait 1\nscene\n",
+			() => PlayerPrefs.SetString("gameData", GameData(30, 5, 1)), prefs);
+		string[][] shows = Shows(output);
+
+		Assert.Contains("scene: stageroom", output);
+		Assert.Contains(DLG + "changeDlg/slotList0/textRewardSeed \"100 seeds\"", shows[0]);
+		Assert.Contains("Canvas/UIMsgBoxMgr/UIMsgBox(Clone)/textMsg \"You got 100 seeds.\"", shows[1]);
+		Assert.Contains(DLG + "gold/textGold \"20\"", shows[1]);
+		Assert.Contains(DLG + "seed/textGold \"105\"", shows[1]);
+		Assert.Contains("scene: play", output);
+		Assert.Contains("seed\\u0022:95", File.ReadAllText(Path.Combine(prefs, "prefs.txt")));
+	}
+
+	// Gold short for a swap: the gold packs open with the store's prices; the store answers unpaid.
+	[Fact]
+	public void GoldShort_SwapOpensTheGoldPacks_AndAPurchaseIsUnpaidAndGrantsNothing()
+	{
+		string output = Room("tap click\nclick btnStart\nclick " + DLG + "changeDlg/slotList0/btnClick\nshow\nclick " + DLG + "inappDlg/slotList3/btnClick\nwait 1\nshow\n", GameData(5, 5, 1));
+		string[][] shows = Shows(output);
+
+		Assert.Contains(DLG + "inappDlg/slotList0/textGold \"$0.99\"", shows[0]);
+		Assert.Contains(DLG + "inappDlg/slotList3/textMoney \"500\"", shows[0]);
+		Assert.Contains("Store: gold_4 $9.99 unpaid, payment declined", output);
+		Assert.Contains(DLG + "gold/textGold \"5\"", shows[1]);
+	}
+
+	[Fact]
 	public void Share_TheScreenshotButtonSharesTheScreen_OnlyWhenThePermissionIsGranted()
 	{
 		string dir = NewShareDir();
