@@ -130,6 +130,48 @@ public class StageRoomTests
 		Assert.Contains(DLG + "gold/textGold \"5\"", shows[1]);
 	}
 
+	static string[] Materials()
+	{
+		return Enumerable.Range(1, 6).Select(i => Host.Find("StageClearRoomMgr/stage" + i + "/body").GetComponent<Renderer>().sharedMaterial.name).ToArray();
+	}
+
+	// Materials and the camera's turn are not shown by the player: in-process.
+	[Fact]
+	public void Layout_ClearedStagesOpen_TheRestDisabled_AndAClearOpensItsSlotASecondLater()
+	{
+		Environment.SetEnvironmentVariable("GAME_PREFS_DIR", PlayerRun.NewPrefsDir());
+		GameBaseMgr.Instance.CheckLoad();
+		GameDataManagement data = XcSingleton<GameInfoMgr>.Instance.gameData;
+		try
+		{
+			data.SetStageIdx(3);
+			Host.LoadScene("stageroom");
+			Host.Frame();
+			string[] open = { "stage_room", "stage_room", "unClear", "unClear", "unClear", "unClear" };
+			Assert.Equal(open, Materials());
+			Assert.Equal("stage3", Host.Find("startBtn").transform.parent.name);
+			Assert.Equal(120f, GameLogicMgr.instance.transform.eulerAngles.y, 1);
+
+			// Stage 2 just cleared: closed and faced at first, then opened while the camera turns on.
+			GameBaseMgr.Instance.isStageClear = true;
+			Host.LoadScene("stageroom");
+			Host.Frame();
+			Assert.Equal("unClear", Materials()[1]);
+			Assert.Equal(60f, GameLogicMgr.instance.transform.eulerAngles.y, 1);
+			Host.Wait(1.2f);
+			Assert.Equal(open, Materials());
+			Assert.NotNull(Host.Find("stage2/cr_lv_fx(Clone)"));
+			Assert.False(GameBaseMgr.Instance.isStageClear);
+			Host.Wait(1f);
+			Assert.Equal(120f, GameLogicMgr.instance.transform.eulerAngles.y, 1);
+		}
+		finally
+		{
+			GameBaseMgr.Instance.isStageClear = false;
+			data.SetStageIdx(1);
+		}
+	}
+
 	[Fact]
 	public void Share_TheScreenshotButtonSharesTheScreen_OnlyWhenThePermissionIsGranted()
 	{
