@@ -16,6 +16,7 @@ public class UITutorialChapter : MonoBehaviour
     public bool isTrap = false;
 
     int m_findCount = 0;
+    bool m_isShown = false;
 
     void Awake()
     {
@@ -29,6 +30,7 @@ public class UITutorialChapter : MonoBehaviour
     void OnEnable()
     {
         m_findCount = GetFindCount();
+        m_isShown = false;
 
         if (isTrap && null != MonoSingletonBase<UITutorialPopupDlg>.instance)
         {
@@ -38,6 +40,17 @@ public class UITutorialChapter : MonoBehaviour
 
     void Update()
     {
+        // A page's gift (chapter 6) is granted after the page is shown, so the skill counts are
+        // shown again on its first frame.
+        if (!m_isShown)
+        {
+            m_isShown = true;
+            if (null != UIPlayDlg.instance)
+            {
+                UIPlayDlg.instance.skillSlotDlg.Open();
+            }
+        }
+
         if (isWaitFind && GetFindCount() > m_findCount)
         {
             OnClick_Next();
