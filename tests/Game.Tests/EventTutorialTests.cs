@@ -82,6 +82,36 @@ public class EventTutorialTests
 		Assert.Contains("Canvas/UIPlayDlg/skillSlotDlg/skillSlotList0/textCount \"1\"", again);
 	}
 
+	// Reached before progress 2, the lobby shows the MENU pages; the last one closes the popup.
+	[Fact]
+	public void Tutorial_LobbyBeforeProgressTwo_ShowsTheMenuPages()
+	{
+		string[][] shows = Shows(PlayerRun.Run("main", "wait 1\nshow\nclick " + POPUP + "chapterList0/btnNext\nshow\nclick "
+			+ POPUP + "chapterList1/btnNext\nwait 1\nshow\n"));
+
+		Assert.Contains(POPUP + "chapterList0/textDest \"Welcome! Let's find the hidden friends.\"", shows[0]);
+		Assert.Contains(POPUP + "chapterList1/textDest \"Tap Play to start.\"", shows[1]);
+		Assert.DoesNotContain(shows[2], l => l.Contains("UITutorialPopup"));
+	}
+
+	// An event stage left alone runs out of time: the failed result, no reward, the replay offered.
+	[Fact]
+	public void Event_TimeOver_FailsWithoutReward()
+	{
+		string output;
+		using (new ServerRun("GAME_SERVER_TIME=2026-12-14 02:10:00"))
+		{
+			output = PlayerRun.Run("intro", "wait 1\nwait 5\nclick btnClick\nclick btnStart\nwait 65\nshow\n",
+				() => PlayerPrefs.SetInt("tutorial", 2));
+		}
+		string[] result = Shows(output)[0];
+
+		Assert.Contains(RESULT + "failed0", result);
+		Assert.DoesNotContain(RESULT + "success0", result);
+		Assert.DoesNotContain(RESULT + "imgRewardGold", result);
+		Assert.Contains(RESULT + "btnRePlay", result);
+	}
+
 	// The lobby's event marker by the server's clock and the window claimed (in-process: the clock
 	// is set as the server's user info sets it).
 	[Theory]
