@@ -112,8 +112,7 @@ public class EventTutorialTests
 		Assert.Contains(RESULT + "btnRePlay", result);
 	}
 
-	// The lobby's event marker by the server's clock and the window claimed (in-process: the clock
-	// is set as the server's user info sets it).
+	// The lobby's event marker by the server's clock and the window claimed on 14 December at 12:30.
 	[Theory]
 	[InlineData("2026-12-14 11:59:00", 0, false)]
 	[InlineData("2026-12-14 12:00:00", 0, true)]
@@ -127,23 +126,18 @@ public class EventTutorialTests
 	[InlineData("2026-12-15 13:00:00", 1, true)]
 	public void Marker_ShowsInTheWindows_UnlessThatWindowWasClaimedToday(string _now, int _claimed, bool _shows)
 	{
-		Environment.SetEnvironmentVariable("GAME_PREFS_DIR", PlayerRun.NewPrefsDir());
-		PlayerPrefs.SetInt("tutorial", 2);
-		GameBaseMgr.Instance.CheckLoad();
-		XcSingleton<GameInfoMgr>.Instance.gameData.SetEventCheck(_claimed, new DateTime(2026, 12, 14, 12, 30, 0));
-		HttpMgr.Instance.isInit = true;
-		HttpMgr.Instance.SetServerTime(_now);
-		try
+		string output;
+		using (new ServerRun("GAME_SERVER_TIME=" + _now))
 		{
-			Host.LoadScene("main");
-			Host.Frame();
-			Assert.Equal(_shows, Host.Find("Canvas/UIMainDlg/eventDlg/imgChiled").activeSelf);
+			output = PlayerRun.Run("intro", "wait 1\nwait 5\nshow\n", () =>
+			{
+				PlayerPrefs.SetInt("tutorial", 2);
+				PlayerPrefs.SetString("gameData", "{\"event_check_index\":" + _claimed + ",\"event_check_time\":"
+					+ new DateTime(2026, 12, 14, 12, 30, 0).Ticks + "}");
+			});
 		}
-		finally
-		{
-			HttpMgr.Instance.isInit = false;
-			XcSingleton<GameInfoMgr>.Instance.gameData.SetEventCheck(0, DateTime.MinValue);
-		}
+
+		Assert.Equal(_shows, Shows(output)[0].Contains(MARKER));
 	}
 
 	// The room part of the tutorial ends with progress 3, after which the room shows it no more.
