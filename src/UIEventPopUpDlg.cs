@@ -33,9 +33,6 @@ public class UIEventPopUpDlg : UIBaseDlg
         XcSingleton<GameInfoMgr>.Instance.gameData.SetEventCheck(Define.eventStageIndex, HttpMgr.Instance.GetCurrentTime());
         XcSingleton<GameInfoMgr>.Instance.gameData.Save();
 
-        // Each event run starts at the first replay price.
-        XcSingleton<Define>.Instance.replay_event_count = 1;
-
         Close();
         GameBaseMgr.Instance.OpenEventStageScene(Define.eventStageIndex);
     }

@@ -137,5 +137,7 @@ public class UIRoomDlg : MonoSingletonBase<UIRoomDlg>
             btnInappUser_inshop.onClick.AddListener(OpenUser);
             btnInappUser_inshop.gameObject.SetActive(false);
         }
+
+        UITutorialPopupDlg.Checking(transform, UITutorialPopupDlg.eSTATE.ROOM);
     }
 }

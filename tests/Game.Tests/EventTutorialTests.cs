@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -24,18 +23,13 @@ public class EventTutorialTests
 		return _output.Replace("\r", "").Split("> show\n").Skip(1).Select(s => s.Split("\n> ")[0].Split('\n')).ToArray();
 	}
 
-	static void Click(string _path)
-	{
-		Host.Find(_path).GetComponent<Button>().onClick.Invoke();
-	}
-
 	[Fact]
 	public void Event_MarkerInTheWindow_PlaysTheStagesInTurn_RewardsAndReplaysForMoreGold()
 	{
 		string output;
 		using (new ServerRun("GAME_SERVER_TIME=2026-12-14 12:30:00"))
 		{
-			output = PlayerRun.Run("intro", "wait 1\nwait 5\nshow\nclick btnClick\nshow\nclick btnStart\nwait 3\nscene\n"
+			output = PlayerRun.Run("intro", "wait 1\nwait 5\nshow\nclick imgChiled/btnClick\nshow\nclick btnStart\nwait 3\nscene\n"
 				+ EVENT_STAGE + EVENT_STAGE + "show\nclick btnRePlay\nwait 3\n" + EVENT_STAGE + EVENT_STAGE + "show\n"
 				+ "click " + RESULT + "btnMain\nwait 1\nshow\n", () => PlayerPrefs.SetInt("tutorial", 2));
 		}
@@ -101,7 +95,7 @@ public class EventTutorialTests
 		string output;
 		using (new ServerRun("GAME_SERVER_TIME=2026-12-14 02:10:00"))
 		{
-			output = PlayerRun.Run("intro", "wait 1\nwait 5\nclick btnClick\nclick btnStart\nwait 65\nshow\n",
+			output = PlayerRun.Run("intro", "wait 1\nwait 5\nclick imgChiled/btnClick\nclick btnStart\nwait 65\nshow\n",
 				() => PlayerPrefs.SetInt("tutorial", 2));
 		}
 		string[] result = Shows(output)[0];
@@ -140,25 +134,18 @@ public class EventTutorialTests
 		Assert.Equal(_shows, Shows(output)[0].Contains(MARKER));
 	}
 
-	// The room part of the tutorial ends with progress 3, after which the room shows it no more.
+	// The room shows its pages until the last one writes progress 3; a later visit shows none.
 	[Fact]
-	public void RoomTutorial_EndWritesProgressThree()
+	public void RoomTutorial_PagesShowInTheRoom_TheEndWritesProgressThree()
 	{
-		Environment.SetEnvironmentVariable("GAME_PREFS_DIR", PlayerRun.NewPrefsDir());
-		PlayerPrefs.SetInt("tutorial", 2);
-		Host.LoadScene("main");
-		Host.Frame();
-		Transform canvas = Host.Find("Canvas/UIMainDlg").transform;
-		Assert.Null(Host.Find(POPUP.TrimEnd('/')));
+		string dir = PlayerRun.NewPrefsDir();
+		const string ROOM_POPUP = "Canvas/UIRoomDlg/UITutorialPopup(Clone)";
+		string[][] shows = Shows(PlayerRun.Run("room", "show\nclick " + ROOM_POPUP + "/chapterList12/btnNext\nclick "
+			+ ROOM_POPUP + "/chapterList13/btnNext\nwait 1\nshow\n", () => PlayerPrefs.SetInt("tutorial", 2), dir));
+		string[] again = Shows(PlayerRun.Run("room", "show\n", null, dir))[0];
 
-		UITutorialPopupDlg.Checking(canvas, UITutorialPopupDlg.eSTATE.ROOM);
-		Click(POPUP + "chapterList12/btnNext");
-		Click(POPUP + "chapterList13/btnNext");
-		Host.Frame();
-
-		Assert.Equal(3, PlayerPrefs.GetInt("tutorial", 0));
-		Assert.Null(Host.Find(POPUP.TrimEnd('/')));
-		UITutorialPopupDlg.Checking(canvas, UITutorialPopupDlg.eSTATE.ROOM);
-		Assert.Null(Host.Find(POPUP.TrimEnd('/')));
+		Assert.Contains(ROOM_POPUP + "/chapterList12", shows[0]);
+		Assert.DoesNotContain(ROOM_POPUP, shows[1]);
+		Assert.DoesNotContain(ROOM_POPUP, again);
 	}
 }
