@@ -4,7 +4,6 @@
 public class CloudMgr : XcSingleton<CloudMgr>
 {
     const string LEADERBOARD_ID = "leaderboard_";
-    const string ACHIEVEMENT_SHOP_MAX = "achievement_shop_max_level";
 
     bool m_isInit = false;
     bool m_isLogin = false;
@@ -55,7 +54,7 @@ public class CloudMgr : XcSingleton<CloudMgr>
     }
 
     /// <summary>
-    /// A shop item reached its top level: its achievement.
+    /// A shop item reached its top level: the shop data goes to the cloud.
     /// </summary>
     public void BuyShopData()
     {
@@ -63,6 +62,6 @@ public class CloudMgr : XcSingleton<CloudMgr>
         {
             return;
         }
-        SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.UnlockAchievementById(ACHIEVEMENT_SHOP_MAX);
+        HttpMgr.Instance.SendHttp(HttpMgr.Instance.saveGameData);
     }
 }

@@ -67,6 +67,24 @@ public class ServerTests
 		}
 	}
 
+	// Signed in, a shop item levelled to its top level sends the data to the cloud, not before.
+	[Fact]
+	public void Cloud_AShopItemAtItsTopLevel_IsSaved()
+	{
+		using (new ServerRun())
+		{
+			string[][] shows = Shows(PlayerRun.Run("intro", "wait 1\nwait 5\nclick btnEnter\nwait 1\nclick btnShop\nclick btnMushroom\n"
+				+ "click item1/btnBuy_open\nclick item1/btnBuy_lv\nwait 1\nshow\nclick item1/btnBuy_lv\nwait 1\nshow\n", () =>
+				{
+					PlayerPrefs.SetInt("tutorial", 3);
+					PlayerPrefs.SetString("gameData", "{\"gold\":1000,\"seed\":1000}");
+				}));
+
+			Assert.DoesNotContain(Box("Your data is saved."), shows[0]);
+			Assert.Contains(Box("Your data is saved."), shows[1]);
+		}
+	}
+
 	[Fact]
 	public void Cloud_NewerServerVersion_OpensTheVersionBox_TheSameOneDoesNot()
 	{

@@ -28,11 +28,6 @@ public class GooglePlayManager : Singleton<GooglePlayManager>
         Debug.Log("GooglePlay: leaderboard " + _leaderboardId);
     }
 
-    public void UnlockAchievementById(string _achievementId)
-    {
-        Debug.Log("GooglePlay: achievement unlocked " + _achievementId);
-    }
-
     static string Setting(string _name, string _default)
     {
         string value = Environment.GetEnvironmentVariable(_name);
