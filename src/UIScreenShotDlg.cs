@@ -48,7 +48,7 @@ public class UIScreenShotDlg : MonoBehaviour {
         if (null == tex || PermisstionsMgr.Instance.CheckPermission() == false) {
             return;
         }
-        AndroidSocialGate.StartShareIntent("LiberVember", Define.review_url, tex, "facebook.katana");
+        AndroidSocialGate.StartShareIntent(string.Empty, Define.review_url, tex, "facebook.katana");
     }
 
     void Awake() {
