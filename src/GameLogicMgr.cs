@@ -131,6 +131,14 @@ public class GameLogicMgr : MonoSingletonBase<GameLogicMgr>
         UpdateCamera();
     }
 
+    /// <summary>
+    /// The zoom buttons move the camera between zoom_play (closest) and zoom_out.
+    /// </summary>
+    public void SetCameraZoomMove(float _move)
+    {
+        SetCameraZoom(Mathf.Clamp(m_zoom.getValue + _move, zoom_play, zoom_out));
+    }
+
     public void SetCameraTargetZoom(float _zoom)
     {
         m_zoom.SetTarget(_zoom);

@@ -16,22 +16,22 @@ public class UIPlayInput : MonoBehaviour
 
 	void OnRot_Left( )
 	{
-
+		GameLogicMgr.instance.SetCameraRot( -GameLogicMgr.instance.rot_speed * Time.deltaTime, 0.0f);
 	}
 
 	void OnRot_Right( )
 	{
-
+		GameLogicMgr.instance.SetCameraRot( GameLogicMgr.instance.rot_speed * Time.deltaTime, 0.0f);
 	}
 
 	void OnZoom_add()
 	{
-
+		GameLogicMgr.instance.SetCameraZoomMove( -GameLogicMgr.instance.zoom_speed * Time.deltaTime);
 	}
 
 	void OnZoom_min()
 	{
-
+		GameLogicMgr.instance.SetCameraZoomMove( GameLogicMgr.instance.zoom_speed * Time.deltaTime);
 	}
 
 	void OnClick_reset()

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// <summary>
 /// `Player SCENE` loads the scene, then reads one command a line (EOF = quit):
 /// click PATH | toggle PATH on|off | type PATH TEXT | key NAME | tap PATH | drag X1 Y1 X2 Y2 |
-/// wait SECONDS | show | scene | quit. The game's log is printed as it goes; Application.Quit ends it.
+/// hold PATH SECONDS | wait SECONDS | show | scene | quit. The game's log is printed as it goes; Application.Quit ends it.
 /// </summary>
 public static class Program
 {
@@ -60,6 +60,7 @@ public static class Program
 			case "key": Input.PressKey(Enum.Parse<KeyCode>(words[1], true)); break;
 			case "tap": Tap(words[1]); break;
 			case "drag": Drag(Number(words[1]), Number(words[2]), Number(words[3]), Number(words[4])); break;
+			case "hold": Hold(words[1], Number(words[2])); break;
 			case "wait": Host.Wait(Number(words[1])); break;
 			case "show": Show(); break;
 			case "scene": Console.WriteLine("scene: " + Host.activeScene); break;
@@ -173,6 +174,19 @@ public static class Program
 			Host.Frame();
 		}
 		Input.SetMouse(new Vector3(_x2, _y2, 0), false);
+	}
+
+	/// <summary>
+	/// Presses a hold button (UIButton), runs SECONDS of frames and releases it.
+	/// </summary>
+	static void Hold(string _path, float _seconds)
+	{
+		UIButton button = FindPart<UIButton>(_path);
+		if (null == button)
+			return;
+		button.OnPointerDown();
+		Host.Wait(_seconds);
+		button.OnPointerUp();
 	}
 
 	/// <summary>

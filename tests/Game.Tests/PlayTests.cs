@@ -299,6 +299,39 @@ public class PlayTests
 		Assert.Equal(start.y, logic.transform.position.y);
 	}
 
+	static void Hold(string _path, float _seconds)
+	{
+		UIButton button = Host.Find(_path).GetComponent<UIButton>();
+		button.OnPointerDown();
+		Host.Wait(_seconds);
+		button.OnPointerUp();
+	}
+
+	// The input panel's hold buttons: a turn at rot_speed, a zoom at zoom_speed within its two steps.
+	[Fact]
+	public void HoldButtons_TurnAndZoomWhileHeld_StopAtTheZoomSteps_AndResetBringsThemBack()
+	{
+		GameLogicMgr logic = StartMap(11);
+		Host.Wait(2);
+		Host.Find("btnActive").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
+		Hold("btnRot_left", 0.5f);
+		Assert.Equal(270f, logic.transform.eulerAngles.y, 0.1f);
+		Hold("btnRot_right", 1);
+		Assert.Equal(90f, logic.transform.eulerAngles.y, 0.1f);
+		Hold("btnZoom_min", 2);
+		Assert.Equal(-logic.zoom_out, logic.cameraObj.localPosition.z, 0.01f);
+		Hold("btnZoom_add", 0.2f);
+		Host.Wait(1);
+		Assert.Equal(-26f, logic.cameraObj.localPosition.z, 0.01f);
+
+		Host.Find("btnReset").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		Assert.Equal(0f, logic.transform.eulerAngles.y, 0.1f);
+		Assert.Equal(-logic.zoom_start, logic.cameraObj.localPosition.z, 0.01f);
+		Hold("btnZoom_add", 1);
+		Assert.Equal(-logic.zoom_play, logic.cameraObj.localPosition.z, 0.01f);
+	}
+
 	static float Gauge()
 	{
 		return UIPlayDlg.instance.timegauage.imgAmount.fillAmount;

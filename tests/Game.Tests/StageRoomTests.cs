@@ -144,6 +144,7 @@ public class StageRoomTests
 		GameDataManagement data = XcSingleton<GameInfoMgr>.Instance.gameData;
 		try
 		{
+			GameBaseMgr.Instance.isStageClear = false;
 			data.SetStageIdx(3);
 			Host.LoadScene("stageroom");
 			Host.Frame();
