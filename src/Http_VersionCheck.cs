@@ -28,8 +28,8 @@ public class Http_VersionCheck : HttpBase
 		if(result == 0)
 		{
       string version = GetData(retDic, "version");
-      float server_version = float.Parse(version);
-      float current_version = float.Parse(Application.version);
+      System.Version server_version = new System.Version(version);
+      System.Version current_version = new System.Version(Application.version);
 
       if (server_version > current_version)
       {

@@ -344,10 +344,9 @@ public class InputActionMgr : FsmClass<eINPUT_ACTION>
                 if (nSelect == 0)
                 {
                     tempVector = Quaternion.AngleAxis(nStemp * 20f, Vector3.forward) * Vector3.left * 16.0f;
-                    // The ring index runs to 19 while only 18 outer points are used, so the switch
-                    // to the inner ring happens after the last outer point.
+                    // After the 18th outer point the search moves to the inner ring.
                     nStemp++;
-                    if (nStemp >= 19)
+                    if (nStemp >= 18)
                     {
                         nStemp = 0;
                         nSelect = 1;

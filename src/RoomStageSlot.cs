@@ -82,7 +82,10 @@ public class RoomStageSlot : MonoBehaviour
         if (null == touchEffect)
         {
             touchEffect = ResUtil.CreateGameObject("Fx/fx_touch_full");
-            touchEffect.SetActive(false);
+            if (null != touchEffect)
+            {
+                touchEffect.SetActive(false);
+            }
         }
 
         if (null != touchEffect)
@@ -100,7 +103,10 @@ public class RoomStageSlot : MonoBehaviour
         if (null == touchEffect_blackseed)
         {
             touchEffect_blackseed = ResUtil.CreateGameObject("Fx/fx_succes_blaack");
-            touchEffect_blackseed.SetActive(false);
+            if (null != touchEffect_blackseed)
+            {
+                touchEffect_blackseed.SetActive(false);
+            }
         }
 
         if (null != touchEffect_blackseed)

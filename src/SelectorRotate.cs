@@ -125,7 +125,7 @@ public class SelectorRotate : SelectorBase
 			this.transform.rotation = Quaternion.Lerp(this.transform.rotation, Quaternion.Euler(0, angle * SelectorMgr.instance.IndexSelected, 0),Time.deltaTime * SelectionSpeed );
 		 
 			// Within 0.05 degrees the rotation is set exactly and the snap stops.
-			if(Mathf.Abs(this.transform.eulerAngles.y - angle * SelectorMgr.instance.IndexSelected) < 0.05f) // check for a small diference, if less the 0.05f stop rotating.
+			if(Mathf.Abs(Mathf.DeltaAngle(this.transform.eulerAngles.y, angle * SelectorMgr.instance.IndexSelected)) < 0.05f) // check for a small diference, if less the 0.05f stop rotating.
 			{
 				this.transform.rotation = Quaternion.Euler(0, angle * SelectorMgr.instance.IndexSelected, 0);
 				pressed = false;

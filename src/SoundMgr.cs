@@ -78,6 +78,11 @@ public class SoundMgr : MonoBehaviour
 
     public void PlayBgm(string _path)
     {
+        // Stops the previous path-based track first, so only one plays at a time.
+        if (null != m_bgm)
+        {
+            m_bgm.Stop();
+        }
         m_bgm = PlayBGM(_path);
     }
 

@@ -51,8 +51,8 @@ public class UIPostItem : UIListItem {
             // culture's date format.
             System.DateTime date = System.DateTime.Parse(postData.textDate);
 
-            // Minutes are not zero-padded, so 9:05 shows as "9:5".
-            textDate.text = string.Format("{0}.{1}.{2} {3}:{4}",
+            // Minutes are zero-padded, so 9:05 shows as "9:05".
+            textDate.text = string.Format("{0}.{1}.{2} {3}:{4:D2}",
                 date.Year, date.Month, date.Day,
                 date.Hour, date.Minute);
         }

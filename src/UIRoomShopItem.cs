@@ -42,13 +42,12 @@ public class UIRoomShopItem : UIListItem {
             return;
         }
 
-        // Icon names of length 0 or 1 hide the icon. A null imgIcon with such a name would still
-        // be dereferenced in the else branch.
+        // Icon names of length 0 or 1 hide the icon.
         if (null != imgIcon && m_record.icon.Length > 1) {
             imgIcon.gameObject.SetActive(true);
             imgIcon.sprite = ResUtil.LoadSprite(m_record.icon);
         }
-        else {
+        else if (null != imgIcon) {
             imgIcon.gameObject.SetActive(false);
         }
         

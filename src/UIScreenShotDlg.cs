@@ -16,8 +16,8 @@ public class UIScreenShotDlg : MonoBehaviour {
     public Button btnClose;
 
     /// <summary>
-    /// Owned capture texture; destroyed before each new capture and on close so only one stays
-    /// alive.
+    /// Owned capture texture and its sprite; destroyed before each new capture and on close so
+    /// only one stays alive.
     /// </summary>
     Texture2D tex;
 
@@ -29,6 +29,7 @@ public class UIScreenShotDlg : MonoBehaviour {
     public void Open() {
         chiled.SetActive(false);
         if (null != tex) {
+            Destroy(texture.sprite);
             Destroy(tex);
         }
         StartCoroutine(PostScreenshot());
@@ -36,6 +37,7 @@ public class UIScreenShotDlg : MonoBehaviour {
 
     public void Close() {
         if (null != tex) {
+            Destroy(texture.sprite);
             Destroy(tex);
         }
         chiled.SetActive(false);

@@ -80,9 +80,10 @@ public class UIStageClearResultDlg : MonoBehaviour
         textFind.text = "0";
         textTrap.text = "0";
 
+        RewardRecordData reward_data = null;
         if (is_success)
         {
-            RewardRecordData reward_data = GameBaseMgr.GetRewardRecordData(3, GameBaseMgr.Instance.getMapRecord.type_kind, GameBaseMgr.Instance.getMapRecord.type_index);
+            reward_data = GameBaseMgr.GetRewardRecordData(3, GameBaseMgr.Instance.getMapRecord.type_kind, GameBaseMgr.Instance.getMapRecord.type_index);
 
             bool is_save = false;
             // A stage counts as new when its index is at or past the stored one. With stored index
@@ -96,8 +97,8 @@ public class UIStageClearResultDlg : MonoBehaviour
             }
             else
             {
-                // A replayed stage leaves here, before any reward, reward image or save.
-                return;
+                // A replayed stage grants and shows no reward.
+                reward_data = null;
             }
 
             if (reward_data != null)
@@ -176,16 +177,17 @@ public class UIStageClearResultDlg : MonoBehaviour
                 {
                     imgRewardChar.SetActive(reward_data.rewardType == eREWARD_TYPE.user);
                 }
+            }
 
-                // is_save is already true from the progress advance, so this Save runs whenever a
-                // reward record exists.
-                if (is_save)
-                {
-                    XcSingleton<GameInfoMgr>.Instance.gameData.Save();
-                }
+            // is_save is true from the progress advance, so a first clear is always saved.
+            if (is_save)
+            {
+                XcSingleton<GameInfoMgr>.Instance.gameData.Save();
             }
         }
-        else
+
+        // A failure, a replay or a stage without a reward record shows no reward image.
+        if (null == reward_data)
         {
             if (null != imgRewardGold)
             {

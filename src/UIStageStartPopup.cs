@@ -29,6 +29,11 @@ public class UIStageStartPopup : UIBaseDlg {
     public Animation ani;
 
     public void OnClick_Close() {
+        // Ignored while an exit animation plays, so an accepted start is not lost.
+        if (m_state != eSTATE.none) {
+            return;
+        }
+
         m_state = eSTATE.close;
         ani.Play("out");
     }

@@ -39,7 +39,7 @@ namespace uTools
 			// Only the pointer's x and y delta for this event is added to the current local
 			// position.
 			Vector3 to = from + new Vector3(eventData.delta.x, eventData.delta.y, 0) ;
-			uTweenPosition.Begin(this.gameObject, from,  to,0.02f ,0.0f);
+			uTweenPosition.Begin(cacheTarget.gameObject, from,  to,0.02f ,0.0f);
 		}
 	}
 }

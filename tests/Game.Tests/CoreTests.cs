@@ -29,6 +29,28 @@ public class CoreTests
         Assert.False(first.gameObject.activeSelf);
         Assert.Same(first, mgr.PlayEffectSound(path));
         Assert.True(first.gameObject.activeSelf);
+
+        // A path-based BGM stops the one before it.
+        mgr.PlayBgm(path);
+        Sound bgm = mgr.LoadSound(SoundMgr.eTYPE.BGM, path, 1f, true, true);
+        Assert.True(bgm.sound_audio.isPlaying);
+        mgr.PlayBgm("sound/play_on_02");
+        Assert.False(bgm.sound_audio.isPlaying);
+    }
+
+    [Fact]
+    public void DragObject_MovesItsTarget()
+    {
+        RectTransform target = new GameObject("target").GetComponent<RectTransform>();
+        GameObject handle = new GameObject("handle");
+        uTools.uDragObject drag = handle.AddComponent<uTools.uDragObject>();
+        drag.target = target;
+
+        drag.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { delta = new Vector2(30, -10) });
+        Host.Wait(0.5f);
+
+        Assert.Equal(new Vector3(30, -10, 0), target.localPosition);
+        Assert.Equal(Vector3.zero, handle.transform.localPosition);
     }
 
     [Fact]

@@ -89,7 +89,7 @@ public class ServerTests
 	public void Cloud_NewerServerVersion_OpensTheVersionBox_TheSameOneDoesNot()
 	{
 		string box = Box("A new version is out. Go to the store?");
-		using (new ServerRun("GAME_SERVER_VERSION=1.5"))
+		using (new ServerRun("GAME_SERVER_VERSION=1.0.1"))
 			Assert.Contains(box, Shows(Options("show\n"))[0]);
 		using (new ServerRun("GAME_SERVER_VERSION=1.0"))
 			Assert.DoesNotContain(box, Shows(Options("show\n"))[0]);

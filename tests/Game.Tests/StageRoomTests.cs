@@ -83,12 +83,13 @@ public class StageRoomTests
 		}
 	}
 
-	// Only a first clear costs seeds; later stages don't open.
+	// Only a first clear costs seeds; later stages don't open; a won replay shows no reward but is reported.
 	[Fact]
 	public void Popup_ShowsCostAndSkillReward_OnlyForTheNextStage_AndAReplayIsFree()
 	{
 		string prefs = PlayerRun.NewPrefsDir();
-		string output = Room("tap click\nshow\nclick btnClose\nwait 1\ntap stage6\nshow\ntap stage2\nshow\nclick btnStart\nwait 1\nscene\n", GameData(30, 40, 4), prefs);
+		string output = Room("tap click\nshow\nclick btnClose\nwait 1\ntap stage6\nshow\ntap stage2\nshow\nclick btnStart\nwait 3\nscene\n"
+			+ "tap sc_1a\ntap sc_1b\ntap sc_1c\nwait 4\nshow\n", GameData(30, 40, 4), prefs);
 		string[][] shows = Shows(output);
 
 		Assert.Contains(POPUP + "needParent/textNeed \"20\"", shows[0]);
@@ -97,6 +98,9 @@ public class StageRoomTests
 		Assert.Contains(POPUP + "btnStart", shows[2]);
 		Assert.DoesNotContain(POPUP + "needParent", shows[2]);
 		Assert.Contains("scene: play", output);
+		Assert.Contains("Canvas/UIPlayDlg/stageClearResultDlg/success0", shows[3]);
+		Assert.DoesNotContain(shows[3], l => l.Contains("stageClearResultDlg/imgReward"));
+		Assert.Contains("Analytics: GameEventResult stage=2, success=True", output);
 		Assert.Contains("seed\\u0022:40", File.ReadAllText(Path.Combine(prefs, "prefs.txt")));
 	}
 
