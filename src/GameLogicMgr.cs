@@ -163,7 +163,7 @@ public class GameLogicMgr : MonoSingletonBase<GameLogicMgr>
         UpdateCamera();
     }
 
-    public void SetSetMove_time(float _y)
+    public void SetMove_time(float _y)
     {
         m_move.SetTarget(_y);
     }

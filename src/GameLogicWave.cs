@@ -24,7 +24,7 @@ public class GameLogicWave : FsmState<eGAME_LOGIC>
         UIPlayDlg.instance.StopDangerSound();
         UIPlayDlg.instance.CloseIceAction();
         UIPlayDlg.instance.CloseLightAction();
-        UIPlayDlg.instance.ClosePositionAction();
+        UIPlayDlg.instance.ClosePoisonAction();
 
         // Counted on entry, before the end animation finishes.
         GameBaseMgr.Instance.stageWaveIndex++;

@@ -2,20 +2,19 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One bug report; numeric fields default to -1 when absent, and the "BugType" field lands in
-/// BuyType.
+/// One bug report; numeric fields default to -1 when absent.
 /// </summary>
 public class BugData {
     public int    BugID;
     public string UUID;
-    public int    BuyType;
+    public int    BugType;
     public string email;
     public string dest;
     public string date;
 
     public BugData(Dictionary<string, object> _data) {
         BugID   = (int)HttpBase.GetData(_data,  "BugID",    -1L);
-        BuyType = (int)HttpBase.GetData(_data,  "BugType",  -1L);
+        BugType = (int)HttpBase.GetData(_data,  "BugType",  -1L);
         UUID    =      HttpBase.GetData(_data,  "UUID");
         email   =      HttpBase.GetData(_data,  "email");
         dest    =      HttpBase.GetData(_data,  "dest");

@@ -78,7 +78,7 @@ public class RoomStageMgr : MonoSingletonBase<RoomStageMgr>
                 rot = rot % 180 - 180f;
             }
             MonoSingletonBase<GameLogicMgr>.instance.SetRot_time(rot);
-            MonoSingletonBase<GameLogicMgr>.instance.SetSetMove_time(model.transform.position.y);
+            MonoSingletonBase<GameLogicMgr>.instance.SetMove_time(model.transform.position.y);
         }
 
         BuyShowData data = new BuyShowData();

@@ -84,7 +84,7 @@ public class StageClearRoomMgr : MonoSingletonBase<StageClearRoomMgr>
         {
             GameLogicMgr.instance.SetRot_time(_rot);
 
-            GameLogicMgr.instance.SetSetMove_time(_model.transform.position.y);
+            GameLogicMgr.instance.SetMove_time(_model.transform.position.y);
 
         }
         else

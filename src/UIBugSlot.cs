@@ -33,7 +33,7 @@ public class UIBugSlot : UIListItem
             return;
 
         if (null != textType)
-            textType.text = m_data.BuyType.ToString();
+            textType.text = m_data.BugType.ToString();
         if (null != textUUID)
             textUUID.text = m_data.UUID;
         if (null != textEmail)

@@ -272,7 +272,7 @@ public class UIPlayDlg : UIBaseDlg
         if (null != m_trapSound)
             m_trapSound.Stop();
 	}
-	public void ClosePositionAction()
+	public void ClosePoisonAction()
 	{
 		for (int i = 0; i < poisonAction.Length; i++) {
 			poisonAction[i].Close();
@@ -308,12 +308,12 @@ public class UIPlayDlg : UIBaseDlg
             m_trapSound.Stop();
         m_trapSound = SoundMgr.Instance.PlayEffectSound("sound/play_trap", true);
 	}
-	public void OpenPositionAction(int _index)
+	public void OpenPoisonAction(int _index)
 	{
 		if( _index >= poisonAction.Length)
 		return;
 		
-		ClosePositionAction();
+		ClosePoisonAction();
 		poisonAction [_index].Open ();
         if (null != m_trapSound)
             m_trapSound.Stop();

@@ -20,8 +20,8 @@ public class UIPostItem : UIListItem {
 
     public PostData postData = null;
 
-    public void Open(PostData _saveData) {
-        this.postData = _saveData;
+    public void Open(PostData _postData) {
+        postData = _postData;
         ResetData();
     }
 

@@ -54,7 +54,7 @@ public class UIReadyCount : MonoBehaviour
         if (kind == eKIND.ice)
             UIPlayDlg.instance.OpenIceAction(0);
         else if (kind == eKIND.poison)
-            UIPlayDlg.instance.OpenPositionAction(0);
+            UIPlayDlg.instance.OpenPoisonAction(0);
         else if (kind == eKIND.light)
             UIPlayDlg.instance.OpenLightAction(0);
     }

@@ -103,18 +103,18 @@ public class UIRoomUserList : UIList
 
         // e.g. 3 groups, width 100, spacing 10 give 320; applied as the vertical size, never below
         // minWidth.
-        var width1 = width * m_itemList.Count + spacing * (m_itemList.Count - 1);
+        var height = width * m_itemList.Count + spacing * (m_itemList.Count - 1);
 
-        if (minWidth > width1)
+        if (minWidth > height)
         {
-            width1 = minWidth;
+            height = minWidth;
         }
 
-        tRect.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, width1);
+        tRect.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, height);
 
         var pos = new Vector3(0, 0);
         // Shifts down by half the size beyond minWidth, e.g. 320 against 200 gives y = -60.
-        pos.y = -(width1 - minWidth) * 0.5f;
+        pos.y = -(height - minWidth) * 0.5f;
 
         tRect.localPosition = pos;
     }

@@ -103,7 +103,7 @@ public class UISkillSlot : MonoBehaviour
                 return false;
             dlg.CloseIceAction();
             dlg.CloseLightAction();
-            dlg.ClosePositionAction();
+            dlg.ClosePoisonAction();
             return true;
         }
         return false;
