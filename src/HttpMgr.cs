@@ -31,7 +31,7 @@ public class HttpMgr : MonoBehaviour
 	string m_token = string.Empty;
 	string m_url = "https://game-server.example";
 
-	System.DateTime m_serverTime;
+	DateTime m_serverTime;
 	float 	m_startTime;
 	bool isVersionCheck = false;
 

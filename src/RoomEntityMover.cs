@@ -204,8 +204,8 @@ public class RoomEntityMover
     /// </summary>
     public bool IsEnableDirMove(Vector3 _dir)
     {
-        UnityEngine.NavMeshHit hit;
-        UnityEngine.NavMesh.Raycast(getPos, getPos + _dir * 300.0f, out hit, -1);
+        NavMeshHit hit;
+        NavMesh.Raycast(getPos, getPos + _dir * 300.0f, out hit, -1);
 
         if (MathUtil.GetDistance(hit.position, getPos) < 1.0f)
         {

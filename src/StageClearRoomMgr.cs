@@ -38,7 +38,7 @@ public class StageClearRoomMgr : MonoSingletonBase<StageClearRoomMgr>
     /// </summary>
     void ActiveStage()
     {
-        int _idx = (int)XcSingleton<GameInfoMgr>.Instance.gameData.getStageIdx - 2;
+        int _idx = XcSingleton<GameInfoMgr>.Instance.gameData.getStageIdx - 2;
         if (stageList.Length <= _idx)
         {
             return;
@@ -49,7 +49,7 @@ public class StageClearRoomMgr : MonoSingletonBase<StageClearRoomMgr>
         }
         stageList[_idx].SetOpen();
 
-        _idx = (int)XcSingleton<GameInfoMgr>.Instance.gameData.getStageIdx - 1;
+        _idx = XcSingleton<GameInfoMgr>.Instance.gameData.getStageIdx - 1;
         if (stageList.Length <= _idx)
         {
             return;
@@ -145,7 +145,7 @@ public class StageClearRoomMgr : MonoSingletonBase<StageClearRoomMgr>
             {
                 // The stage number is the table offset plus stageIdx - 1, which matches the slot
                 // of the current stage.
-                UIStageRoomDlg.instance.OnClick_Start(MapTable.start_index_stage_clear + (int)XcSingleton<GameInfoMgr>.Instance.gameData.getStageIdx - 1);
+                UIStageRoomDlg.instance.OnClick_Start(MapTable.start_index_stage_clear + XcSingleton<GameInfoMgr>.Instance.gameData.getStageIdx - 1);
             }
             else
             {

@@ -51,7 +51,7 @@ public class UIEventDlg : MonoBehaviour{
 			{
 				// Same day and matching index means this window was claimed; index 0 never shows
 				// the marker.
-				if((int)GameInfoMgr.Instance.gameData.event_check_index == Define.eventStageIndex)
+				if(GameInfoMgr.Instance.gameData.event_check_index == Define.eventStageIndex)
 				{
 					imgChiled.SetActive(false);
 				}

@@ -68,7 +68,7 @@ public class UIEventResultDlg : MonoBehaviour
 
         // Shows the same price that OnClick_Replay charges. For example, 100 gold per step with
         // replay_event_count 2 shows 200.
-        textNeedRePlayGold.text = MathUtil.GetGoldString(XcSingleton<Define>.Instance.need_replay_event_gold * (int)XcSingleton<Define>.Instance.replay_event_count);
+        textNeedRePlayGold.text = MathUtil.GetGoldString(XcSingleton<Define>.Instance.need_replay_event_gold * XcSingleton<Define>.Instance.replay_event_count);
 
         bool is_success = MonoSingletonBase<GameLogicMgr>.instance.isSuccess;
         m_success = is_success;
@@ -189,7 +189,7 @@ public class UIEventResultDlg : MonoBehaviour
         }
 
         // Reports replays paid so far, so count 1 reports 0.
-        AnalyticsMgr.Instance.GameEventResult(GameBaseMgr.Instance.getMapRecord.type_index, is_success, (int)XcSingleton<Define>.Instance.replay_event_count - 1);
+        AnalyticsMgr.Instance.GameEventResult(GameBaseMgr.Instance.getMapRecord.type_index, is_success, XcSingleton<Define>.Instance.replay_event_count - 1);
     }
 
     public void OnEventSave()
@@ -214,7 +214,7 @@ public class UIEventResultDlg : MonoBehaviour
     {
         // The price grows with each replay. At 100 gold per step, count 1 costs 100 and count 2
         // costs 200.
-        long need_gold = (int)XcSingleton<Define>.Instance.replay_event_count * XcSingleton<Define>.Instance.need_replay_event_gold;
+        long need_gold = XcSingleton<Define>.Instance.replay_event_count * XcSingleton<Define>.Instance.need_replay_event_gold;
         // With too little gold the click does nothing.
         if (XcSingleton<GameInfoMgr>.Instance.gameData.getGold < need_gold)
         {

@@ -416,14 +416,14 @@ public class UIPlayDlg : UIBaseDlg
         {
             playTimer.gameObject.SetActive(GameBaseMgr.Instance.getMapRecord.useTime);
 
-            if (GameBaseMgr.Instance.getMapRecord.type_kind == GameDefine.eMAP_KIND.tutorial)
+            if (GameBaseMgr.Instance.getMapRecord.type_kind == eMAP_KIND.tutorial)
                 UITutorialPopupDlg.Checking(transform, UITutorialPopupDlg.eSTATE.PLAY);
         }
 
         if (null != btnPause && GameBaseMgr.Instance.getMapRecord != null )
         {
             // Tutorial maps hide the pause button.
-            if( GameBaseMgr.Instance.getMapRecord.type_kind == GameDefine.eMAP_KIND.tutorial )
+            if( GameBaseMgr.Instance.getMapRecord.type_kind == eMAP_KIND.tutorial )
                 btnPause.gameObject.SetActive(false);
         }
     }
@@ -444,7 +444,7 @@ public class UIPlayDlg : UIBaseDlg
     void OnApplicationPause(bool pauseStatus)
     {
         // Every check here returns, and nothing runs after them, so this handler has no effect.
-        if (!!MonoSingletonBase<UITutorialPopupDlg>.instance)
+        if (null != MonoSingletonBase<UITutorialPopupDlg>.instance)
             return;
 
         if (eventResultDlg.isOpen)

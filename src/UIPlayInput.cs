@@ -9,8 +9,8 @@ public class UIPlayInput : MonoBehaviour
 	[SerializeField]public UIButton btnZoom_add;
 	[SerializeField]public UIButton btnZoom_min;
 
-	public UnityEngine.UI.Button btnReset;
-	public UnityEngine.UI.Button btnActive;
+	public Button btnReset;
+	public Button btnActive;
 	public GameObject inputParent;
 
 

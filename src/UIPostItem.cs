@@ -49,7 +49,7 @@ public class UIPostItem : UIListItem {
         if(null != textDate) {
             // DateTime.Parse throws on a malformed string, and the result follows the current
             // culture's date format.
-            System.DateTime date = System.DateTime.Parse(postData.textDate);
+            DateTime date = DateTime.Parse(postData.textDate);
 
             // Minutes are zero-padded, so 9:05 shows as "9:05".
             textDate.text = string.Format("{0}.{1}.{2} {3}:{4:D2}",

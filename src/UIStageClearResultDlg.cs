@@ -215,7 +215,7 @@ public class UIStageClearResultDlg : MonoBehaviour
         SoundMgr.Instance.CloseBgm();
 
         // Reports replays paid so far, so count 1 reports 0.
-        AnalyticsMgr.Instance.GameEventResult(GameBaseMgr.Instance.getMapRecord.type_index, is_success, (int)XcSingleton<Define>.Instance.replay_event_count - 1);
+        AnalyticsMgr.Instance.GameEventResult(GameBaseMgr.Instance.getMapRecord.type_index, is_success, XcSingleton<Define>.Instance.replay_event_count - 1);
     }
     
     public void OnEventSave()
@@ -240,7 +240,7 @@ public class UIStageClearResultDlg : MonoBehaviour
     {
         // Uses the same price formula and shared replay count as the event dialog. At 100 gold per
         // step, count 2 costs 200.
-        long need_gold = (int)XcSingleton<Define>.Instance.replay_event_count * XcSingleton<Define>.Instance.need_replay_event_gold;
+        long need_gold = XcSingleton<Define>.Instance.replay_event_count * XcSingleton<Define>.Instance.need_replay_event_gold;
         if (XcSingleton<GameInfoMgr>.Instance.gameData.getGold < need_gold)
         {
             return;

@@ -113,7 +113,7 @@ public class UITutorialPopupDlg : MonoSingletonBase<UITutorialPopupDlg>
 		case 6:
 			// The reward is granted once, tracked by tutorial_reward_item, and each skill is
 			// topped up only when its count is zero or less.
-			if((bool)XcSingleton<GameInfoMgr>.Instance.gameData.tutorial_reward_item == false) {
+			if(XcSingleton<GameInfoMgr>.Instance.gameData.tutorial_reward_item == false) {
 
 				if(XcSingleton<GameInfoMgr>.Instance.gameData.getSkill_find <= 0){
 					XcSingleton<GameInfoMgr>.Instance.gameData.AddSkill_find(1);
