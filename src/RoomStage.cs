@@ -143,9 +143,7 @@ public class RoomStage : MonoBehaviour {
     /// Slot index equals tableIdx. Index 0 is only placed when it is the black seed.
     /// </summary>
     IEnumerator CreateChar() {
-        int i = 0;
-
-        for(; i < XcSingleton<GameInfoMgr>.Instance.collectData.getCollectList.Count; ++i) {
+        for(int i = 0; i < XcSingleton<GameInfoMgr>.Instance.collectData.getCollectList.Count; ++i) {
             CollectSaveData _collectdata = XcSingleton<GameInfoMgr>.Instance.collectData.getCollectList[i];
             if(null == _collectdata) {
                 continue;

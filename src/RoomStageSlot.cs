@@ -51,15 +51,13 @@ public class RoomStageSlot : MonoBehaviour
         // Both branches place the entity at the slot; only the starting state differs.
         if (_data.isBlackSeed)
         {
-            Vector3 pos = transform.position;
-            roomEntity.transform.position = pos;
+            roomEntity.transform.position = transform.position;
 
             roomEntity.fsmClass.SetState(RoomEntity.eFSM_STATE.black);
         }
         else
         {
-             Vector3 pos = transform.position;
-            roomEntity.transform.position = pos;
+            roomEntity.transform.position = transform.position;
             
 
             roomEntity.fsmClass.SetState(RoomEntity.eFSM_STATE.idle);

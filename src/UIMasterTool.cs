@@ -147,7 +147,6 @@ public class UIMasterTool : MonoSingletonBase<UIMasterTool> {
         postClear = this.gameObject.AddComponent<Http_PostClear_Edit>();
         postList = this.gameObject.AddComponent<Http_PostList_Edit>();
         postDelete = this.gameObject.AddComponent<Http_PostDelete_Edit>();
-        postList = this.gameObject.AddComponent<Http_PostList_Edit>();
 		bugList = this.gameObject.AddComponent<Http_BugList_Edit> ();
 		bugDelete = this.gameObject.AddComponent<Http_BugDelete_Edit> ();
         bugClear = this.gameObject.AddComponent<Http_BugClear_Edit>();
