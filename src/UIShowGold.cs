@@ -6,13 +6,11 @@ using UnityEngine.UI;
 /// </summary>
 public class UIShowGold : MonoBehaviour
 {
-    /// <summary>
-    /// Starts at long.MinValue so the first SetGold always writes the text.
-    /// </summary>
     public Text textGold;
 
     /// <summary>
     /// 예전 정보.
+    /// Starts at long.MinValue so the first SetGold always writes the text.
     /// </summary>
     long m_gold = long.MinValue;
 

@@ -176,11 +176,11 @@ public class UILightAction : MonoBehaviour
 }
 
 // 연기트랩.
+/// <summary>
+/// Poison trap with the same real-time lifetime as the ice trap.
+/// </summary>
 public class UIPoisonAction : MonoBehaviour
 {
-    /// <summary>
-    /// Poison trap with the same real-time lifetime as the ice trap.
-    /// </summary>
     float m_time = 0.0f;
 
     // 살아 있는 시간.
