@@ -21,14 +21,10 @@ namespace UnityEngine
         }
 
         public bool isPlaying { get { return false; } }
-        public bool IsPlaying(string name) { return false; }
 
         public bool Play() { return clip != null; }
         public bool Play(string animation) { return this[animation] != null; }
         public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
-        public void Stop() { }
-        public void Stop(string name) { }
 
         public AnimationClip GetClip(string name) { return this[name].clip; }
 
@@ -41,7 +37,7 @@ namespace UnityEngine
                 AnimationState state;
                 if (!m_states.TryGetValue(name, out state))
                 {
-                    state = new AnimationState { name = name, clip = new AnimationClip { name = name } };
+                    state = new AnimationState { clip = new AnimationClip { name = name } };
                     m_states[name] = state;
                 }
                 return state;

@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public class AnimationClip : Object
     {
-        public float length { get { return 0f; } }
     }
 }

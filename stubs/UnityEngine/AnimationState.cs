@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class AnimationState
     {
-        public string name { get; internal set; }
         public AnimationClip clip { get; internal set; }
     }
 }

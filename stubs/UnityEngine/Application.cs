@@ -9,7 +9,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static string version { get { return Environment.GetEnvironmentVariable("GAME_APP_VERSION") ?? "1.0"; } }
-        public static bool isPlaying { get { return true; } }
 
         public static void OpenURL(string url) { Console.Out.WriteLine("OpenURL: " + url); }
 

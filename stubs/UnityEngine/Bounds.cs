@@ -10,7 +10,6 @@ namespace UnityEngine
 
         public Bounds(Vector3 _center, Vector3 _size) { center = _center; extents = _size * 0.5f; }
 
-        public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
 

@@ -11,13 +11,10 @@ namespace UnityEngine
         public float a;
 
         public Color(float _r, float _g, float _b, float _a) { r = _r; g = _g; b = _b; a = _a; }
-        public Color(float _r, float _g, float _b) : this(_r, _g, _b, 1f) { }
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
         public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
         public static bool operator !=(Color x, Color y) { return !(x == y); }

@@ -10,7 +10,6 @@ namespace UnityEngine
         internal Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal object m_wait;
         internal int m_waitFrame;
-        internal float m_waitUntil;
         internal bool m_done;
 
         internal Coroutine() { }

@@ -112,7 +112,7 @@ namespace UnityEngine
         internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in s_coroutines)
-                if (co.m_owner == (object)owner)
+                if (ReferenceEquals(co.m_owner, owner))
                     co.m_done = true;
         }
 
@@ -147,8 +147,6 @@ namespace UnityEngine
                 }
                 co.m_wait = top.Current;
                 co.m_waitFrame = Time.frameCount;
-                if (co.m_wait is WaitForSeconds w)
-                    co.m_waitUntil = Time.time + w.m_seconds;
                 return;
             }
             co.m_done = true;
@@ -161,8 +159,6 @@ namespace UnityEngine
                 return endOfFrame;
             if (endOfFrame || Time.frameCount <= co.m_waitFrame)
                 return false;
-            if (w is WaitForSeconds)
-                return Time.time >= co.m_waitUntil;
             if (w is WWW www)
                 return www.isDone;
             if (w is Coroutine c)

@@ -13,9 +13,7 @@ namespace UnityEngine
         Transform m_transform;
 
         public int layer { get; set; }
-        public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {

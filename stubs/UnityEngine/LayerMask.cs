@@ -3,10 +3,7 @@ namespace UnityEngine
 {
     public struct LayerMask
     {
-        public int value;
 
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 
         public static int NameToLayer(string layerName)
         {

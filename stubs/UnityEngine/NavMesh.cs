@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         public static bool Raycast(Vector3 sourcePosition, Vector3 targetPosition, out NavMeshHit hit, int areaMask)
         {
-            hit = new NavMeshHit { position = targetPosition, hit = false };
+            hit = new NavMeshHit { position = targetPosition };
             return false;
         }
     }

@@ -4,6 +4,5 @@ namespace UnityEngine
     public struct NavMeshHit
     {
         public Vector3 position;
-        public bool hit;
     }
 }

@@ -1,5 +1,4 @@
 // Engine stand-in: Unity's Object: a destroyed object compares equal to null.
-using System;
 
 namespace UnityEngine
 {

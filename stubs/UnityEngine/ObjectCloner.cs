@@ -64,7 +64,6 @@ namespace UnityEngine
             GameObject copy = new GameObject(source.name);
             copy.m_activeSelf = source.m_activeSelf;
             copy.layer = source.layer;
-            copy.tag = source.tag;
             map[source] = copy;
             foreach (Component c in source.m_components)
             {

@@ -3,15 +3,6 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~4;
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
-        }
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
@@ -27,7 +18,7 @@ namespace UnityEngine
                     if (col == null || !col.enabled || !col.bounds.IntersectRay(ray, out d) || d > maxDistance)
                         continue;
                     if (!hit || d < hitInfo.distance)
-                        hitInfo = new RaycastHit { collider = col, distance = d, point = ray.GetPoint(d) };
+                        hitInfo = new RaycastHit { collider = col, distance = d };
                     hit = true;
                 }
             }

@@ -8,8 +8,7 @@ namespace UnityEngine
 
         public Ray(Vector3 _origin, Vector3 _direction) { m_origin = _origin; m_direction = _direction.normalized; }
 
-        public Vector3 origin { get { return m_origin; } set { m_origin = value; } }
-        public Vector3 direction { get { return m_direction; } set { m_direction = value.normalized; } }
-        public Vector3 GetPoint(float distance) { return m_origin + m_direction * distance; }
+        public Vector3 origin { get { return m_origin; } }
+        public Vector3 direction { get { return m_direction; } }
     }
 }

@@ -4,10 +4,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         [SerializeField] Material m_material;
-        [SerializeField] bool m_enabled = true;
         bool m_ownMaterial;
-
-        public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
 
         public Material sharedMaterial { get { return m_material; } set { m_material = value; } }
 

@@ -4,6 +4,5 @@ namespace UnityEngine
     public class Texture : Object
     {
         public int width { get; protected set; }
-        public int height { get; protected set; }
     }
 }

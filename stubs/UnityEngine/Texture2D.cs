@@ -6,7 +6,6 @@ namespace UnityEngine
         public Texture2D(int _width, int _height)
         {
             width = _width;
-            height = _height;
         }
 
         public Texture2D(int _width, int _height, TextureFormat format, bool mipmap) : this(_width, _height) { }

@@ -5,9 +5,8 @@ namespace UnityEngine
     {
         internal const float frameLength = 1f / 30f;
 
-        public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static float deltaTime { get { return frameLength * timeScale; } }
+        public static float deltaTime { get { return frameLength; } }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         static int s_pending;
@@ -22,7 +22,6 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
             if (postData != null)
                 request.Content = new ByteArrayContent(postData);
@@ -60,11 +59,8 @@ namespace UnityEngine
         // Requests not answered yet (Host.Wait waits for them).
         internal static int pendingCount { get { return Volatile.Read(ref s_pending); } }
 
-        public string url { get; private set; }
         public bool isDone { get { return m_done; } }
         public string text { get { return m_done ? m_text : ""; } }
         public string error { get { return m_done ? m_error : null; } }
-
-        public void Dispose() { }
     }
 }

@@ -39,11 +39,8 @@ public sealed class ServerRun : IDisposable
 			throw new InvalidOperationException("the server stand-in did not start");
 		m_process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
 
-		url = "http://127.0.0.1:" + port;
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port);
 	}
-
-	public string url { get; private set; }
 
 	public void Dispose()
 	{

@@ -5,7 +5,6 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem) { }
 
-        public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
     }
 }

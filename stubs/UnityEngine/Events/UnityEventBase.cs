@@ -8,7 +8,5 @@ namespace UnityEngine.Events
     {
         internal List<Delegate> m_listeners = new List<Delegate>();
 
-        public void RemoveAllListeners() { m_listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
     }
 }
