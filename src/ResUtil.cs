@@ -196,13 +196,13 @@ public class ResUtil
         sourcePath = sourcePath.ToLower();
         string[] resourcesPath = sourcePath.Split('/');
         bool bSearch = false;
-        foreach (string a_acName in resourcesPath)
+        foreach (string folderName in resourcesPath)
         {
             if (bSearch)
             {
-                path = path + a_acName + "/";
+                path = path + folderName + "/";
             }
-            if (a_acName.CompareTo("resources") == 0)
+            if (folderName.CompareTo("resources") == 0)
             {
                 bSearch = true;
             }

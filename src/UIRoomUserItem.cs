@@ -8,7 +8,7 @@ public class UIRoomUserItem : UIListItem
     public Image imgIcon;
     public GameObject imgDisable;
 
-    public delegate void ClickEvent(UIRoomUserItem _event);
+    public delegate void ClickEvent(UIRoomUserItem _item);
     public ClickEvent m_clickEvent;
 
     public EntityRecord entityrecord;

@@ -10,30 +10,30 @@ public class UIShowCash : MonoBehaviour
 
     /// <summary>
     /// 예전 정보.
-    /// Starts at long.MinValue so the first SetGold always writes the text.
+    /// Starts at long.MinValue so the first SetSeed always writes the text.
     /// </summary>
-    long m_gold = long.MinValue;
+    long m_seed = long.MinValue;
 
-    void SetGold(long _gold)
+    void SetSeed(long _seed)
     {
         // Text is rebuilt only when the amount changes, though it is polled every frame.
-        if (m_gold == _gold)
+        if (m_seed == _seed)
             return;
 
-        m_gold = _gold;
+        m_seed = _seed;
         if (null != textGold)
         {
-            textGold.text = MathUtil.GetGoldString(m_gold);
+            textGold.text = MathUtil.GetGoldString(m_seed);
         }
     }
 
     void Start()
     {
-        SetGold(XcSingleton<GameInfoMgr>.Instance.gameData.getSeed);
+        SetSeed(XcSingleton<GameInfoMgr>.Instance.gameData.getSeed);
     }
 
     void Update()
     {
-        SetGold(XcSingleton<GameInfoMgr>.Instance.gameData.getSeed);
+        SetSeed(XcSingleton<GameInfoMgr>.Instance.gameData.getSeed);
     }
 }
